@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Tap2ConnectInternal;
 using NordarioSoftware;
 /// <summary>
 /// Main menu3.
@@ -2653,7 +2652,7 @@ public class MainMenu3 : MonoBehaviour
             GUI.skin.label.font = menuFonts[2];
 
             GUI.color = new Color32(230, 230, 230, 255);
-            GUI.GetStyle("Label").fontSize = Mathf.FloorToInt(25 * UI.aspectRatio.y);
+            GUI.skin.GetStyle("Label").fontSize = Mathf.FloorToInt(25 * UI.aspectRatio.y);
             GUI.Label(new Rect((23 + xTransition + (363 * i)) * UI.aspectRatio.x, 540 * UI.aspectRatio.y, 343 * UI.aspectRatio.x, 100 * UI.aspectRatio.y), utilities[i].description.ToUpper());
             GUI.color = Color.white;
             GUI.DrawTexture(new Rect((60 + xTransition + (363 * i)) * UI.aspectRatio.x, 300 * UI.aspectRatio.y, 256 * UI.aspectRatio.x, 256 * UI.aspectRatio.y), utilities[i].icon);
