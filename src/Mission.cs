@@ -52,7 +52,7 @@ public class Mission{
 		// A Stat.num below _startNum means the run distance has dropped, so the mission is
 		// re-anchored to the current distance.
 		if(_stat == Statistics.currentRun && _startNum > UI.distanceRun){
-			_endNum = Mathf.RoundToInt(UI.distanceRun) + (_startNum - _endNum);
+			_endNum = Mathf.RoundToInt(UI.distanceRun) + (_endNum - _startNum);
 			_startNum = Mathf.RoundToInt(UI.distanceRun);
 		}
 

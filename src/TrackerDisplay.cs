@@ -143,12 +143,12 @@ public class TrackerDisplay : MonoBehaviour {
 
 				for(int i = 0; i < allStats.Length; i++){
 					// Index 33 (highest run) and index 34 (highest coins) keep the maximum across
-					// players; every other stat is summed.
+					// players; every other stat is summed, the first user's already being in the seed.
 					if(i == 33 || i == 34){
 						if(int.Parse(allStats[i]) < int.Parse (sepStats[i])){
 							allStats[i] = sepStats[i];
 						}
-					} else {
+					} else if(j > 0){
 						allStats[i] = (int.Parse(allStats[i]) + int.Parse (sepStats[i])).ToString();
 					}
 				}

@@ -54,6 +54,19 @@ public class RulesTests
     }
 
     [Fact]
+    public void ARunMissionCarriedIntoANewRunKeepsItsLength()
+    {
+        Statistics.currentRun.num = 100;
+        Mission run = new Mission("Run 80 metres", 100, 80, Statistics.currentRun, 0);
+        UI.distanceRun = 10;
+        Statistics.currentRun.num = 10;
+        Assert.False(run.Check());
+        Assert.Equal(90, run._endNum);
+        Statistics.currentRun.num = 90;
+        Assert.True(run.Check());
+    }
+
+    [Fact]
     public void ABrokenDualMissionIsReplacedAndReported()
     {
         Stat distance = new Stat(), coins = new Stat();
