@@ -38,10 +38,13 @@ namespace GooglePlayGames
             callback(true);
         }
 
+        /// <summary>Prints only a change: the menu reports its progress every frame.</summary>
         public void ReportProgress(string achievementID, double value, Action<bool> callback)
         {
+            double was;
+            if (!progress.TryGetValue(achievementID, out was) || was != value)
+                Console.WriteLine("PlayGames ReportProgress " + achievementID + " " + value);
             progress[achievementID] = value;
-            Console.WriteLine("PlayGames ReportProgress " + achievementID + " " + value);
             callback(true);
         }
 
