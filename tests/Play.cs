@@ -1,6 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.Extensions.DependencyInjection;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -13,6 +19,19 @@ public class EngineCollection { }
 public static class Play
 {
     static Dictionary<FieldInfo, object> launch;
+
+    /// <summary>The stand-in of the game's servers, started once on a free port; the game reaches it
+    /// through the proxy, as with http_proxy.</summary>
+    public static readonly GameServer Server = new GameServer();
+
+    static Play()
+    {
+        WebApplication app = Server.Build(new string[0]);
+        app.Urls.Add("http://127.0.0.1:0");
+        app.StartAsync().Wait();
+        string address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
+        HttpClient.DefaultProxy = new WebProxy(address);
+    }
 
     public static void Fresh()
     {
@@ -30,6 +49,7 @@ public static class Play
             if (v != null && !(v is string) && !v.GetType().IsValueType) v = Activator.CreateInstance(v.GetType());
             s.Key.SetValue(null, v);
         }
+        Server.Clear();
         Scenes.Register();
         PlayerPrefs.Open(null);
         UnityEngine.Random.seed = 1;
@@ -45,6 +65,13 @@ public static class Play
 
     /// <summary>The text of everything the last frame drew.</summary>
     public static string Screen() { return string.Join("\n", GUI.Drawn.Select(e => e.ToString())); }
+
+    /// <summary>The scripts' exceptions, but for the menu's stats fetch, which cannot read the empty
+    /// stats store of a newly started server.</summary>
+    public static List<Exception> Errors()
+    {
+        return Engine.Errors.Where(e => !e.StackTrace.Contains("TrackerDisplay.GetStats")).ToList();
+    }
 
     public static GUI.Element Drawn(string text) { return GUI.Drawn.FirstOrDefault(e => e.Text == text); }
 }

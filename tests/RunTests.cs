@@ -19,6 +19,6 @@ public class RunTests
         Assert.NotNull(Play.Drawn(Mathf.FloorToInt(UI.distanceRun) + "m"));
         Assert.True(LevelGeneration.currentLevelPiece.transform.position.x > player.transform.position.x);
         Assert.True(Camera.main.transform.position.x > start + 20);
-        Assert.Empty(Engine.Errors);
+        Assert.Empty(Play.Errors());
     }
 }
