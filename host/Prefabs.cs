@@ -59,8 +59,12 @@ public static class Prefabs
             Coin = Make("TapCoin");
             Coin.Add<CollectCoin>().collectParticle = Particle;
 
+            foreach (string name in new[] { "Guard", "Guard_Baton", "Guard_Gun" })
+                Engine.AddResource("Prefabs/Characters/" + name, Guard(name));
+
             Pools = new List<Object[]>();
             for (int i = 0; i < 10; i++) Pools.Add(new Object[] { Piece("Run " + (i + 1), true) });
+            Pools[1] = new Object[] { Pools[1][0], WithGuard(Piece("Guard Run", true)) };
 
             LevelHandler = Make("Level Handler", "LevelHandler");
             LevelGeneration generation = LevelHandler.Add<LevelGeneration>();
@@ -75,6 +79,34 @@ public static class Prefabs
         {
             Engine.PrefabMode = false;
         }
+    }
+
+    /// <summary>A guard facing the runner, his view cone reaching 8 units toward him.</summary>
+    public static GameObject Guard(string name)
+    {
+        GameObject guard = Scenes.Obj(name, null, "Guard");
+        guard.transform.rotation = Quaternion.Euler(0, 270, 0);
+        guard.Box(new Vector3(1, 2, 1), true).center = new Vector3(0, 1, 0);
+        Scenes.Obj("Guard Model", guard).Add<Animator>();
+        GameObject view = Scenes.Obj("Guard View", guard).At(0, 1, 4);
+        view.Box(new Vector3(2, 2, 8), true);
+        view.Add<MeshRenderer>();
+        GuardView cone = view.Add<GuardView>();
+        cone.parentObject = guard;
+        cone.detectedTexture = new Texture2D("detectedTexture");
+        Guard g = guard.Add<Guard>();
+        g.guardView = view;
+        g.batonKill = new[] { Gesture.Swipe.Up, Gesture.Swipe.Up };
+        return guard;
+    }
+
+    static GameObject WithGuard(GameObject piece)
+    {
+        GameObject guard = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Characters/Guard"));
+        guard.name = "Guard";
+        guard.transform.parent = piece.transform;
+        guard.transform.localPosition = new Vector3(10, 0, 0);
+        return piece;
     }
 
     /// <summary>A track piece 63.6213 long: a floor tagged Floor, coins along it, and the clean-up marker.</summary>

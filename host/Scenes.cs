@@ -30,7 +30,13 @@ public static class Scenes
     {
         GameObject go = new GameObject(name);
         go.tag = tag;
-        if (parent != null) go.transform.parent = parent.transform;
+        if (parent != null)
+        {
+            // a new child starts at its parent's origin, turned as its parent
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localRotation = Quaternion.identity;
+        }
         return go;
     }
 

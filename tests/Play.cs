@@ -55,12 +55,43 @@ public static class Play
         UnityEngine.Random.seed = 1;
     }
 
-    /// <summary>A fresh start with the scene loaded and its first frame run.</summary>
-    public static void Load(int scene)
+    /// <summary>A fresh start and the scene loaded with its first frame run; with prefs to set, the
+    /// game has been launched once before and the prefs were set since.</summary>
+    public static void Load(int scene, Action prefs = null)
     {
         Fresh();
+        if (prefs != null)
+        {
+            Engine.LoadScene(Scenes.Game);
+            Engine.Step();
+            prefs();
+        }
         Engine.LoadScene(scene);
         Engine.Step();
+    }
+
+    /// <summary>The game scene, past the menu's first frames, with a run started by a tap.</summary>
+    public static GameObject Run(Action prefs = null)
+    {
+        Load(Scenes.Game, prefs);
+        Inputs.Wait(0.2f);
+        Inputs.Tap(640, 300);
+        return GameObject.Find("Player");
+    }
+
+    /// <summary>A copy of the prefab on the runner's track, so far ahead of him.</summary>
+    public static GameObject Ahead(string prefab, float distance)
+    {
+        Vector3 at = GameObject.Find("Player").transform.position;
+        return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), new Vector3(at.x + distance, 0, 43.51751f), Quaternion.Euler(0, 270, 0));
+    }
+
+    /// <summary>Owns a gadget for ever and equips it.</summary>
+    public static void Equip(string gadget, int index)
+    {
+        PlayerPrefs.SetInt(gadget + "-Gadget", 1);
+        PlayerPrefs.SetInt(gadget + "-GadgetRuns", -1);
+        PlayerPrefs.SetInt("LongRun_FirstGadget", index);
     }
 
     /// <summary>The text of everything the last frame drew.</summary>
