@@ -50,6 +50,7 @@ public static class Play
             s.Key.SetValue(null, v);
         }
         Server.Clear();
+        NordarioSoftware.INABManager.ClearTestPurchases();
         Scenes.Register();
         PlayerPrefs.Open(null);
         UnityEngine.Random.seed = 1;

@@ -206,10 +206,12 @@ namespace UnityEngine
             return value;
         }
 
+        /// <summary>What follows is drawn in the view's frame: its point (viewRect.x, viewRect.y) at the
+        /// top left of position, moved by scrollPosition, and clipped to position.</summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
         {
             Rect s = Place(position);
-            offsets.Push(new Vector2(s.x - scrollPosition.x, s.y - scrollPosition.y));
+            offsets.Push(new Vector2(s.x - scrollPosition.x - viewRect.x, s.y - scrollPosition.y - viewRect.y));
             clips.Push(s);
             return scrollPosition;
         }
