@@ -256,9 +256,12 @@ public static class Scenes
 
     // ---- the other scenes ----
 
+    /// <summary>The game scene under the name "Tutorial Level", where the run starts at once; its track
+    /// comes from a level handler of its own, as no menu makes one.</summary>
     static void BuildTutorial()
     {
         BuildGame();
+        UnityEngine.Object.Instantiate(Prefabs.LevelHandler).name = "Level Handler";
         GameObject tutorial = Obj("Tutorial");
         Tutorial t = tutorial.Add<Tutorial>().Fill();
         t.player = GameObject.Find("Player");

@@ -214,6 +214,7 @@ public class LevelGeneration : MonoBehaviour {
                             obj = levelPrefabs[i].levels[Random.Range(0, levelPrefabs[i].levels.Length)];
                         }
                     }
+                }
 
                     
                     // Immediate destroy removes the old piece in this frame, before the new one is
@@ -233,7 +234,6 @@ public class LevelGeneration : MonoBehaviour {
                     else{
                         largePre = 0;
                     }
-                }
 
                 if (combot != null)
                 {

@@ -84,7 +84,8 @@ public static class Play
     public static GameObject Ahead(string prefab, float distance)
     {
         Vector3 at = GameObject.Find("Player").transform.position;
-        return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), new Vector3(at.x + distance, 0, 43.51751f), Quaternion.Euler(0, 270, 0));
+        GameObject original = (GameObject)Resources.Load(prefab);
+        return (GameObject)UnityEngine.Object.Instantiate(original, new Vector3(at.x + distance, 0, 43.51751f), original.transform.rotation);
     }
 
     /// <summary>Owns a gadget for ever and equips it.</summary>

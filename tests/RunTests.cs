@@ -1,24 +1,56 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Runs, from the host's game scene after tap to play.</summary>
+/// <summary>Runs, from the host's game scene after tap to play (J14).</summary>
 [Collection("engine")]
 public class RunTests
 {
     [Fact]
     public void RunningRaisesTheDistanceAndSpawnsPiecesAhead()
     {
-        Play.Load(Scenes.Game);
-        Inputs.Wait(0.5f);
-        Inputs.Tap(640, 300);
-        GameObject player = GameObject.Find("Player");
+        GameObject player = Play.Run();
         float start = player.transform.position.x;
+        GameObject basic = GameObject.Find("Basic");
         Inputs.Wait(8);
         Assert.True(player.transform.position.x > start + 30);
         Assert.True(UI.distanceRun > 15);
         Assert.NotNull(Play.Drawn(Mathf.FloorToInt(UI.distanceRun) + "m"));
-        Assert.True(LevelGeneration.currentLevelPiece.transform.position.x > player.transform.position.x);
         Assert.True(Camera.main.transform.position.x > start + 20);
+        LevelGeneration generation = LevelGeneration.lg;
+        Assert.Equal(63.6213f, LevelGeneration.currentLevelPiece.transform.position.x - generation.previousLevelPiece.transform.position.x, 3);
+        Assert.True(LevelGeneration.currentLevelPiece.transform.position.x > player.transform.position.x);
         Assert.Empty(Play.Errors());
+        Assert.True(basic == null || player.transform.position.x < basic.transform.position.x + 65);
+    }
+
+    [Fact]
+    public void PastTwoHundredMetresTheSpeedRamps()
+    {
+        GameObject player = Play.Run(() => PlayerPrefs.SetInt("Tutorials", 0));
+        PlayerController2 controller = player.GetComponent<PlayerController2>();
+        float speed = controller.curRunSpeed;
+        player.transform.position += new Vector3(404, 0, 0);
+        Inputs.Wait(1);
+        Assert.True(UI.distanceRun > 200);
+        Assert.True(controller.curRunSpeed > speed + 0.5f);
+    }
+
+    [Fact]
+    public void AHackingPieceComesAtALevelsEnd()
+    {
+        Play.Run();
+        LevelGeneration.lg.level1End = 40;
+        Inputs.Wait(4);
+        Assert.StartsWith("Hacking Piece", LevelGeneration.currentLevelPiece.name);
+    }
+
+    [Fact]
+    public void InTestModeThePiecesComeFromTheTestFolder()
+    {
+        Play.Fresh();
+        LevelGeneration.testMode = true;
+        Engine.LoadScene(Scenes.Tutorial);
+        Inputs.Wait(4);
+        Assert.Contains(LevelGeneration.currentLevelPiece.name.Replace("(Clone)", ""), new[] { "Coin Run", "Laser Run", "Blocker Run", "Steam Run", "Guard Run", "Camera Run", "Two Pipe Run", "Turret Run", "Moving Laser Run" });
     }
 }
