@@ -113,6 +113,7 @@ public static class Prefabs
         guard.Box(new Vector3(1, 2, 1), true).center = new Vector3(0, 1, 0);
         Scenes.Obj("Guard Model", guard).Add<Animator>();
         GameObject view = Scenes.Obj("Guard View", guard).At(0, 1, 4);
+        view.layer = Physics.IgnoreRaycastLayer;
         view.Box(new Vector3(2, 2, 8), true);
         view.Add<MeshRenderer>();
         GuardView cone = view.Add<GuardView>();
@@ -154,6 +155,7 @@ public static class Prefabs
         for (int i = 0; i < 6; i++)
         {
             GameObject laser = Child(power, "Laser " + i, 3, heights[i] - 2.5f, -3.5f);
+            laser.layer = Physics.IgnoreRaycastLayer;
             laser.Box(new Vector3(0.2f, 0.15f, 6), true);
             laser.Add<MeshRenderer>();
             laser.Add<Laser>();
@@ -199,6 +201,7 @@ public static class Prefabs
     static GameObject Vent(GameObject parent, string name, float x)
     {
         GameObject vent = Child(parent, name, x, 1, 0);
+        vent.layer = Physics.IgnoreRaycastLayer;
         vent.Box(new Vector3(1, 2, 4), true);
         vent.Add<ParticleSystem>();
         return vent;
@@ -242,6 +245,7 @@ public static class Prefabs
         root.Add<ScreenPos>().hitIcon = new Texture2D("hitIcon");
         GameObject pivot = Child(root, "Camera Pivot", 0, 4, 3);
         GameObject view = Child(pivot, "Camera View", 0, -3, -3);
+        view.layer = Physics.IgnoreRaycastLayer;
         view.Box(new Vector3(3, 2, 4), true);
         view.Add<MeshRenderer>();
         SecurityCamera camera = view.Add<SecurityCamera>();
@@ -260,6 +264,7 @@ public static class Prefabs
         GameObject body = Child(root, "Turret Body", 0, 3, 0);
         body.Add<Animation>().clips = new[] { "Close" };
         GameObject field = Child(root, "Turret Field", -4, 1, 0);
+        field.layer = Physics.IgnoreRaycastLayer;
         field.Box(new Vector3(8, 2, 4), true);
         field.Add<MeshRenderer>();
         Turret turret = field.Add<Turret>();
@@ -297,6 +302,8 @@ public static class Prefabs
         GameObject piece = Scenes.Obj(name);
         GameObject floor = Scenes.Obj("Floor", piece, "Floor").At(0, -0.5f, 0);
         floor.Box(new Vector3(63.6213f, 1, 10));
+        // the roof the grav boots run on
+        Scenes.Obj("Roof", piece, "Floor").At(0, 7.5f, 0).Box(new Vector3(63.6213f, 1, 10));
         Scenes.Obj("Destroy Marker", piece).Add<Destroy>();
         if (coins)
             for (int i = 0; i < 5; i++)

@@ -159,6 +159,7 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        public const int IgnoreRaycastLayer = 2;
 
         /// <summary>Pairs of colliders touching since an earlier step.</summary>
         static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
@@ -239,6 +240,7 @@ namespace UnityEngine
             return Raycast(new Ray(origin, direction), out hit);
         }
 
+        /// <summary>The nearest collider along the ray, but for those on the Ignore Raycast layer (2).</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
             hit = new RaycastHit();
@@ -246,6 +248,7 @@ namespace UnityEngine
             foreach (Collider c in Colliders())
             {
                 float t;
+                if (c.gameObject.layer == IgnoreRaycastLayer) continue;
                 if (Slab(ray, c.bounds, out t) && t < best)
                 {
                     best = t;
