@@ -211,6 +211,7 @@ public class GameOver : MonoBehaviour
 				}
 				if (!this.submitScore && GUI.Button(new Rect(659f * UI.aspectRatio.x, 239f * UI.aspectRatio.y, 621f * UI.aspectRatio.x, 100f * UI.aspectRatio.y), string.Empty))
 				{
+					this.submitScore = true;
 				}
 				if (!this.submitScore && GUI.Button(new Rect(659f * UI.aspectRatio.x, 490f * UI.aspectRatio.y, 621f * UI.aspectRatio.x, 100f * UI.aspectRatio.y), string.Empty))
 				{

@@ -253,6 +253,9 @@ public class PlayerController2 : MonoBehaviour {
 	Animator femaleAniObj;
     void Update () {
         if(!MainMenu3.inMenu && !dead){
+            // A respawn leaves the runner immune for immuneTime seconds.
+            immune = immuneTimer < immuneTime;
+            immuneTimer += Time.deltaTime;
             TouchController();
 				
             if(!newFemale.gameObject.activeInHierarchy){

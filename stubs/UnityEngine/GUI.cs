@@ -193,7 +193,12 @@ namespace UnityEngine
         {
             Rect s = Add(kind, position, text);
             if (Input.GetMouseButtonDown(0)) { if (Inside(s, Pointer)) focused = s; else if (focused == s) focused = null; }
-            if (focused == s && Input.typed.Length > 0) text = (text ?? "") + Input.typed;
+            if (focused == s)
+                foreach (char c in Input.typed)
+                {
+                    if (c != '\b') text = (text ?? "") + c;
+                    else if (!string.IsNullOrEmpty(text)) text = text.Substring(0, text.Length - 1);
+                }
             return text;
         }
 

@@ -28,7 +28,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, Return, Space, S, F5 }
+    public enum KeyCode { None, Backspace, Escape, Return, Space, S, F5 }
 
     public static class Input
     {
@@ -54,7 +54,12 @@ namespace UnityEngine
 
         public static void Press(int button) { held[button] = true; down[button] = true; }
         public static void Release(int button) { if (held[button]) up[button] = true; held[button] = false; }
-        public static void Key(KeyCode key) { keys.Add(key); }
+        /// <summary>A key for one frame; Backspace also types its character, as Unity's inputString has it.</summary>
+        public static void Key(KeyCode key)
+        {
+            keys.Add(key);
+            if (key == KeyCode.Backspace) typed += "\b";
+        }
         public static void Type(string text) { typed += text; }
 
         internal static void EndFrame()
