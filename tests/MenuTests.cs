@@ -246,7 +246,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void TheTabBarReachesAchievementsLeaderboardAndFacebook()
+    public void TheMenuPauseAndGameOverReachAchievementsLeaderboardAndFacebook()
     {
         System.IO.StringWriter output = new System.IO.StringWriter();
         System.IO.TextWriter was = System.Console.Out;
@@ -257,13 +257,31 @@ public class StoreTests
             Tap(1000, 355);
             Tap(1000, 565);
             Tap(870, 745);
+            Assert.Contains("ShowAchievementsUI", output.ToString());
+            Assert.Contains("ShowLeaderboardUI", output.ToString());
+            Assert.Contains("OpenURL https://www.facebook.com/", output.ToString());
+
+            Play.Run(() => PlayerPrefs.SetInt("Tutorials", 0));
+            Tap(1237, 42);
+            output.GetStringBuilder().Clear();
+            Tap(60, 735);
+            Tap(187, 735);
+            Assert.Contains("ShowAchievementsUI", output.ToString());
+            Assert.Contains("ShowLeaderboardUI", output.ToString());
+
+            Tap(970, 290);
+            Play.Ahead("Prefabs/Traps/Steam Vent", 5);
+            Inputs.Wait(2);
+            Tap(970, 737);
+            output.GetStringBuilder().Clear();
+            Tap(60, 735);
+            Tap(187, 735);
+            Assert.Contains("ShowAchievementsUI", output.ToString());
+            Assert.Contains("ShowLeaderboardUI", output.ToString());
         }
         finally
         {
             System.Console.SetOut(was);
         }
-        Assert.Contains("ShowAchievementsUI", output.ToString());
-        Assert.Contains("ShowLeaderboardUI", output.ToString());
-        Assert.Contains("OpenURL https://www.facebook.com/", output.ToString());
     }
 }
