@@ -94,7 +94,8 @@ public static class Prefabs
             LevelGeneration generation = LevelHandler.Add<LevelGeneration>();
             generation.levelPrefabs = new List<LevelPrefabs>();
             foreach (Object[] pieces in Pools) generation.levelPrefabs.Add(new LevelPrefabs(pieces));
-            generation.hackingPiece = Piece("Hacking Piece", false);
+            generation.hackingPiece = HackingPiece();
+            Engine.AddResource("Prefabs/Levels/Hacking Piece", generation.hackingPiece);
             MissileLauncher launcher = LevelHandler.Add<MissileLauncher>();
             launcher.alertTexture = Scenes.Gui(LevelHandler, 0, 0, 1280, 800, "alert");
             launcher.alertTexture.enabled = false;
@@ -294,6 +295,35 @@ public static class Prefabs
         trap.overrideRandom = true;
         trap.laserType = LaserType.Slide;
         return root;
+    }
+
+    /// <summary>The level's end: the hacking mini-game's board (rings, nodes, end nodes and firewalls
+    /// are GUITextures) and a door that opens as the runner reaches it.</summary>
+    static GameObject HackingPiece()
+    {
+        GameObject piece = Piece("Hacking Piece", false);
+        GameObject board = Child(piece, "Hacking", 0, 0, 0);
+        board.Add<AudioSource>();
+        board.Add<Animation>().clips = new[] { "HackComplete" };
+        Hacking hacking = board.Add<Hacking>();
+        hacking._enabled = true;
+        hacking.circleNum = 3;
+        hacking.timeToComplete = 30;
+        string[] assets = { "Circle", "Node", "End Node", "Firewall" };
+        hacking.hackingAssets = new GameObject[assets.Length];
+        for (int i = 0; i < assets.Length; i++)
+        {
+            hacking.hackingAssets[i] = Make(assets[i]);
+            Scenes.Gui(hacking.hackingAssets[i], 0, 0, 60, 60, "hackingAssets[" + i + "]").color = Color.white;
+        }
+        GameObject door = Child(piece, "Door", 20, 2, 0);
+        door.Add<Animation>().clips = new[] { "Open" };
+        door.Add<AudioSource>();
+        GameObject trigger = Child(piece, "Door Trigger", 14, 1, 0);
+        trigger.Box(new Vector3(1, 2, 4), true);
+        trigger.layer = Physics.IgnoreRaycastLayer;
+        trigger.Add<HackingTrigger>().doorOBJ = door;
+        return piece;
     }
 
     /// <summary>A track piece 63.6213 long: a floor tagged Floor, coins along it, and the clean-up marker.</summary>

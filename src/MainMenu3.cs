@@ -756,6 +756,7 @@ public class MainMenu3 : MonoBehaviour
         else if (Application.loadedLevelName == "Tutorial Level")
         {
             inMenu = false;
+            ability = abilities[0];
             GadgetHandler.currentGadget = gadgets[0];
             GadgetHandler.firstGadget = gadgets[0];
             UI.coolDownTimerOne = GadgetHandler.firstGadget.cooldownTime;

@@ -83,6 +83,7 @@ public class MissileLauncher : MonoBehaviour {
 	            iMissiles = 0;
 	            times = 0;
 	            alert = false;
+	            SoundManager.updateVolume = true;
 	            LevelGeneration.blockerOn = true;
 	            LevelGeneration.laserOn = true;
 	            LevelGeneration.steamOn = true;

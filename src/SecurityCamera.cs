@@ -73,6 +73,7 @@ public class SecurityCamera : MonoBehaviour
             if (!PlayerController2.activeCameo && !PlayerController2.immune)
             {
                 MissileLauncher.alert = true;
+                SoundManager.updateVolume = true;
                 detectedPlayer = true;
             }
 
