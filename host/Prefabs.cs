@@ -330,8 +330,8 @@ public static class Prefabs
     public static GameObject Piece(string name, bool coins)
     {
         GameObject piece = Scenes.Obj(name);
-        GameObject floor = Scenes.Obj("Floor", piece, "Floor").At(0, -0.5f, 0);
-        floor.Box(new Vector3(63.6213f, 1, 10));
+        GameObject floor = Scenes.Obj("Floor", piece, "Floor");
+        floor.Box(new Vector3(63.6213f, 1, 10)).center = new Vector3(0, -0.5f, 0);
         // the roof the grav boots run on
         Scenes.Obj("Roof", piece, "Floor").At(0, 7.5f, 0).Box(new Vector3(63.6213f, 1, 10));
         Scenes.Obj("Destroy Marker", piece).Add<Destroy>();

@@ -110,11 +110,20 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            Component c = (Component)Activator.CreateInstance(type, true);
+            Component c = New(type);
             c.Attach(this);
             components.Add(c);
             Engine.ComponentAdded(c);
             return c;
+        }
+
+        /// <summary>A new component: its default constructor runs where it has one; a script with only
+        /// other constructors gets its fields at their defaults, as Unity makes it.</summary>
+        internal static Component New(Type type)
+        {
+            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                return (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            return (Component)Activator.CreateInstance(type, true);
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
