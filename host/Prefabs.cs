@@ -57,6 +57,11 @@ public static class Prefabs
 
             Engine.AddResource("Textures/CustomSkin", new GUISkin { name = "CustomSkin" });
 
+            // the level editor's empty section
+            GameObject level = Make("Level");
+            Scenes.Obj("Floor", level, "Floor").Box(new Vector3(63.6213f, 1, 10)).center = new Vector3(0, -0.5f, 0);
+            Engine.AddResource("Prefabs/Environment/Level", level);
+
             Coin = Make("TapCoin");
             Coin.Add<CollectCoin>().collectParticle = Particle;
             Engine.AddResource("Prefabs/Environment/TapCoin", Coin);
