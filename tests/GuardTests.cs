@@ -30,6 +30,7 @@ public class GuardTests
         guard.GetComponent<Guard>().state = GuardState.Death;
         Inputs.Wait(3);
         Assert.Equal(killed + 1, Statistics.guardsKilled.num);
+        Assert.True(guard.GetComponent<Guard>().guardView == null);
         Assert.False(PlayerController2.dead);
         Assert.Equal(GuardState.Death, guard.GetComponent<Guard>().state);
     }

@@ -5,14 +5,6 @@ using Xunit;
 [Collection("engine")]
 public class HelperTests
 {
-    static GameObject Run()
-    {
-        GameObject player = Play.Run(() => PlayerPrefs.SetInt("Tutorials", 0));
-        foreach (LevelPrefabs pool in LevelGeneration.lg.levelPrefabs)
-            pool.levels = new Object[] { Resources.Load("Prefabs/Levels/Test/Coin Run") };
-        return player;
-    }
-
     static T Place<T>(string name, float ahead, float y = 0) where T : Component
     {
         Vector3 at = GameObject.Find("Player").transform.position;
@@ -24,7 +16,7 @@ public class HelperTests
     [Fact]
     public void CleanUpHelpersRemoveWhatThePlayerLeavesBehind()
     {
-        GameObject player = Run();
+        GameObject player = Play.CoinRun();
         HideObject hidden = Place<HideObject>("Hidden", -60);
         GameObject piece = new GameObject("Old Piece");
         Place<Destroy>("Destroy Marker", -60).transform.parent = piece.transform;
@@ -56,7 +48,7 @@ public class HelperTests
     [Fact]
     public void ScreenHelpersFollowThePlayerAndShowWhatIsInReach()
     {
-        GameObject player = Run();
+        GameObject player = Play.CoinRun();
         Transform shadow = GameObject.Find("Shadow").transform;
         Inputs.Wait(0.5f);
         Assert.Equal(player.transform.position.x, shadow.position.x, 1);
@@ -97,7 +89,7 @@ public class HelperTests
     [Fact]
     public void CameraAndMotionHelpers()
     {
-        GameObject player = Run();
+        GameObject player = Play.CoinRun();
         CameraTrigger trigger = Place<CameraTrigger>("Camera Trigger", 4, 1);
         trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         trigger.CameraChange = true;

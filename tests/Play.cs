@@ -80,6 +80,15 @@ public static class Play
         return GameObject.Find("Player");
     }
 
+    /// <summary>A run on coin pieces only, so nothing but the test's own hazards is met.</summary>
+    public static GameObject CoinRun(bool tutorials = false)
+    {
+        GameObject player = Run(() => PlayerPrefs.SetInt("Tutorials", tutorials ? 1 : 0));
+        foreach (LevelPrefabs pool in LevelGeneration.lg.levelPrefabs)
+            pool.levels = new UnityEngine.Object[] { Resources.Load("Prefabs/Levels/Test/Coin Run") };
+        return player;
+    }
+
     /// <summary>A copy of the prefab on the runner's track, so far ahead of him.</summary>
     public static GameObject Ahead(string prefab, float distance)
     {

@@ -6,19 +6,10 @@ using Xunit;
 [Collection("engine")]
 public class SceneTests
 {
-    /// <summary>A run on coin pieces only, so nothing but the test's own hazards is met.</summary>
-    static GameObject Run(bool tutorials = false)
-    {
-        GameObject player = Play.Run(() => PlayerPrefs.SetInt("Tutorials", tutorials ? 1 : 0));
-        foreach (LevelPrefabs pool in LevelGeneration.lg.levelPrefabs)
-            pool.levels = new Object[] { Resources.Load("Prefabs/Levels/Test/Coin Run") };
-        return player;
-    }
-
     [Fact]
     public void DraggingEachNodeOntoItsEndNodeCompletesTheHack()
     {
-        Run();
+        Play.CoinRun();
         Hacking hacking = Play.Ahead("Prefabs/Levels/Hacking Piece", 40).GetComponentInChildren<Hacking>();
         Engine.Step();
         float[] radii = { 327.5f, 252.5f, 177.5f };
@@ -42,7 +33,7 @@ public class SceneTests
     [Fact]
     public void AFirewallReachingANodeFailsTheHackAndKills()
     {
-        Run();
+        Play.CoinRun();
         Play.Ahead("Prefabs/Levels/Hacking Piece", 40);
         bool failed = false;
         for (int i = 0; i < 60 * 40 && !PlayerController2.dead; i++)
@@ -57,7 +48,7 @@ public class SceneTests
     [Fact]
     public void ATutorialPromptFreezesTheRunUntilDone()
     {
-        GameObject player = Run(true);
+        GameObject player = Play.CoinRun(true);
         LaserTrap trap = Play.Ahead("Prefabs/Traps/Laser Trap", 9).GetComponentInChildren<LaserTrap>();
         trap.transform.parent.parent = new GameObject("Piece").transform;
         trap.overrideRandom = true;
