@@ -67,7 +67,7 @@ public static class Scenes
     {
         { "store2Assets", 52 }, { "MenuElements", 5 }, { "challengeTextures", 5 }, { "reviveAssets", 4 },
         { "menuFonts", 4 }, { "notificationBase", 4 }, { "Icons", 3 }, { "inGameHintTextures", 3 },
-        { "menuItems", 3 }, { "hackingTextures", 4 },
+        { "menuItems", 3 },
     };
 
     /// <summary>Blank placeholder art: every texture, font and skin the object leaves empty is named after its field.</summary>

@@ -22,10 +22,7 @@ namespace NordarioSoftware
         public override string ToString() { return sku + " " + token; }
     }
 
-    public class INABSkuDetail
-    {
-        public string sku;
-    }
+    public class INABSkuDetail { }
 
     public static class INABSListener
     {

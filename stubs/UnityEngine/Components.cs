@@ -50,7 +50,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1;
     }
 
     public class Animator : Behaviour
@@ -95,13 +94,9 @@ namespace UnityEngine
         public void Stop() { playing = null; }
     }
 
-    public class AudioClip : Object { }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1;
-        public bool loop;
         bool playing;
 
         public bool isPlaying { get { return playing && !AudioListener.pause; } }
@@ -157,9 +152,8 @@ namespace UnityEngine
     {
         public Shader shader;
         public Texture mainTexture;
-        public Color color = Color.white;
         public int renderQueue = 2000;
-        public Vector2 mainTextureOffset = Vector2.zero, mainTextureScale = Vector2.one;
+        public Vector2 mainTextureOffset = Vector2.zero, mainTextureScale = new Vector2(1, 1);
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
         public Material(Shader shader) { this.shader = shader; }
@@ -187,7 +181,6 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color;
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 }

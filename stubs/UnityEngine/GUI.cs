@@ -99,7 +99,6 @@ namespace UnityEngine
         public static Color color = Color.white;
         public static GUISkin skin = defaultSkin;
         public static bool enabled = true;
-        public static int depth;
 
         internal static void Reset()
         {
@@ -254,7 +253,6 @@ namespace UnityEngine
         public static void Space(float pixels) { y += pixels; }
 
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(Next(options), text, "Button"); }
-        public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(Next(options), text); }
         public static string TextField(string text, params GUILayoutOption[] options) { return GUI.TextField(Next(options), text, "TextField"); }
 
         /// <summary>The rest of the page until EndScrollView scrolls inside a view as wide as asked.</summary>

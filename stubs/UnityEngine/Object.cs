@@ -45,7 +45,6 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { Engine.KeepOnLoad(target); }
 
         public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjectsOfType(type); }
-        public static T FindObjectOfType<T>() where T : Object { return (T)Engine.FindObjectsOfType(typeof(T)).FirstOrDefault(); }
     }
 
     public sealed class GameObject : Object
@@ -84,7 +83,6 @@ namespace UnityEngine
         {
             get { return activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -93,8 +91,6 @@ namespace UnityEngine
             activeSelf_ = value;
             if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -145,11 +141,11 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             T own = GetComponent<T>();
-            if (own != null && !(own is Object && !(Object)(object)own)) return own;
+            if (own != null) return own;
             foreach (Transform child in transform)
             {
                 T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null && !(found is Object && !(Object)(object)found)) return found;
+                if (found != null) return found;
             }
             return default(T);
         }
@@ -196,7 +192,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-        public bool CompareTag(string t) { return _gameObject.tag == t; }
         public void SendMessage(string method) { _gameObject.SendMessage(method); }
     }
 

@@ -97,8 +97,6 @@ namespace UnityEngine
         }
     }
 
-    public class MeshCollider : Collider { }
-
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
     public class Rigidbody : Component

@@ -69,8 +69,6 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
         public void Translate(Vector3 translation, Space relativeTo)
@@ -79,9 +77,6 @@ namespace UnityEngine
         }
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -104,7 +99,5 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public Transform FindChild(string name) { return Find(name); }
     }
 }
