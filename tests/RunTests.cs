@@ -20,7 +20,17 @@ public class RunTests
         Assert.Equal(63.6213f, LevelGeneration.currentLevelPiece.transform.position.x - generation.previousLevelPiece.transform.position.x, 3);
         Assert.True(LevelGeneration.currentLevelPiece.transform.position.x > player.transform.position.x);
         Assert.Empty(Play.Errors());
-        Assert.True(basic == null || player.transform.position.x < basic.transform.position.x + 65);
+    }
+
+    [Fact]
+    public void PiecesLeftBehindAreRemoved()
+    {
+        GameObject player = Play.CoinRun();
+        GameObject basic = GameObject.Find("Basic");
+        float end = basic.transform.position.x + 65;
+        while (player.transform.position.x < end) Inputs.Wait(0.25f);
+        Assert.True(basic == null);
+        Assert.True(LevelGeneration.lg.previousLevelPiece != null);
     }
 
     [Fact]
