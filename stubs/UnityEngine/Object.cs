@@ -130,12 +130,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components) if (c.GetType().Name == type && !c._destroyed) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>() { return components.Where(c => c is T && !c._destroyed).Cast<T>().ToArray(); }
 
         public T GetComponentInChildren<T>()
@@ -156,8 +150,6 @@ namespace UnityEngine
             foreach (Transform child in transform) all.AddRange(child.gameObject.GetComponentsInChildren<T>());
             return all.ToArray();
         }
-
-        public void SendMessage(string method) { Engine.Send(this, method, null); }
 
         public static GameObject Find(string name) { return Engine.Find(name); }
         public static GameObject FindWithTag(string tag) { return Engine.FindGameObjectsWithTag(tag).FirstOrDefault(); }
@@ -187,12 +179,9 @@ namespace UnityEngine
         public Camera camera { get { return _gameObject.camera; } }
 
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-        public void SendMessage(string method) { _gameObject.SendMessage(method); }
     }
 
     public class Behaviour : Component

@@ -40,7 +40,6 @@ namespace UnityEngine
         /// <summary>Pointer position in screen pixels, origin bottom left.</summary>
         public static Vector3 mousePosition { get { return pointer; } }
         public static int touchCount { get { return held[0] ? 1 : 0; } }
-        public static string inputString { get { return typed; } }
 
         public static bool GetMouseButton(int button) { return held[button]; }
         public static bool GetMouseButtonDown(int button) { return down[button]; }

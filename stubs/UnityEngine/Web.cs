@@ -46,9 +46,6 @@ namespace UnityEngine
         public string text { get { return isDone ? request.Result.Item1 : ""; } }
         public string error { get { return isDone ? request.Result.Item2 : null; } }
 
-        /// <summary>Host-facing: waits until the request has its answer.</summary>
-        public void Wait() { request.Wait(); }
-
         public void Dispose() { }
     }
 
