@@ -80,8 +80,10 @@ public static class Prefabs
             GameObject[] traps = { LaserTrap(), Blocker(), Steam(), TwoPipeSteam(), SecurityCamera(), Turret(enemyBullet), MovingLaser() };
             foreach (GameObject trap in traps) Engine.AddResource("Prefabs/Traps/" + trap.name, trap);
 
+            // LevelGeneration leaves a piece's length again after a piece whose name starts with L:
+            // only long pieces may be named so.
             Pools = new List<Object[]>();
-            List<Object> pool = new List<Object> { Piece("Coin Run", true), With(Piece("Laser Run", false), traps[0]) };
+            List<Object> pool = new List<Object> { Piece("Coin Run", true), With(Piece("Power Box Run", false), traps[0]) };
             Pools.Add(pool.ToArray());
             pool.Add(With(Piece("Blocker Run", true), traps[1]));
             pool.Add(With(Piece("Steam Run", false), traps[2]));
@@ -234,23 +236,31 @@ public static class Prefabs
         SteamGasTwoPipe gas = root.Add<SteamGasTwoPipe>();
         gas.SteamOne = new[] { Vent(root, "Steam One", -2) };
         gas.SteamTwo = new[] { Vent(root, "Steam Two", 2) };
-        gas.SteamOne[0].Add<SteamCollider>();
-        gas.SteamTwo[0].Add<SteamCollider>();
+        // each pipe harmless and quiet until its own turn switches it on
+        foreach (GameObject vent in new[] { gas.SteamOne[0], gas.SteamTwo[0] })
+        {
+            vent.Add<SteamCollider>();
+            vent.collider.enabled = false;
+            vent.particleSystem.enableEmission = false;
+        }
         gas.on = true;
         gas.timeOn = 5;
         gas.timeOff = 5;
         return root;
     }
 
-    /// <summary>"Security Camera" sweeping on the wall; two children down, its view over the lane.</summary>
+    /// <summary>"Security Camera" sweeping on the wall; two children down, its view over the lane
+    /// before it, above a sliding runner's head.</summary>
     static GameObject SecurityCamera()
     {
         GameObject root = Make("Security Camera", "HitInteraction");
         root.Box(new Vector3(0.8f, 0.8f, 0.8f), true).center = new Vector3(0, 4, 3);
         root.Add<Animation>().clips = new[] { "Sweep" };
-        root.Add<ScreenPos>().hitIcon = new Texture2D("hitIcon");
+        ScreenPos icon = root.Add<ScreenPos>();
+        icon.hitIcon = new Texture2D("hitIcon");
+        icon.offset = new Vector3(0, 4, 3);
         GameObject pivot = Child(root, "Camera Pivot", 0, 4, 3);
-        GameObject view = Child(pivot, "Camera View", 0, -3, -3);
+        GameObject view = Child(pivot, "Camera View", -5.5f, -1.8f, -3);
         view.layer = Physics.IgnoreRaycastLayer;
         view.Box(new Vector3(3, 2, 4), true);
         view.Add<MeshRenderer>();

@@ -204,8 +204,9 @@ public static class Scenes
         ui.mainCharacter = player;
         GameObject hud = Obj("HUD", menu);
         ui.HUD = Gui(hud, 0, 690, 250, 110, "HUD");
-        ui.UIElements = Gui(Obj("UI Elements", menu), 0, -120, 1280, 110, "UIElements");
-        ui.pauseMenuGT = Gui(Obj("Pause Menu", menu), 0, -800, 1280, 800, "pauseMenu");
+        // UI gives these two insets measured down from the top of the screen
+        ui.UIElements = Gui(Obj("UI Elements", menu).At(0, 1, 0), 0, -120, 1280, 110, "UIElements");
+        ui.pauseMenuGT = Gui(Obj("Pause Menu", menu).At(0, 1, 0), 0, -800, 1280, 800, "pauseMenu");
         ui.pauseMenuGT.enabled = false;
         ui.inGameHintsGT = Gui(Obj("In Game Hints", menu), 240, 100, 800, 600, "inGameHints");
         ui.inGameHintsGT.enabled = false;
@@ -214,6 +215,10 @@ public static class Scenes
         ui.completeParticle = Prefabs.Particle;
         ui.failParticle = Prefabs.Particle;
 
+        // Tap2Connect starts first: MainMenu3.Start logs a returning user in through its instance
+        Tap2Connect connect = menu.Add<Tap2Connect>().Fill();
+        connect.menuObject = menu;
+        connect.features = new Tap2Connect.FeatureList[0];
         MainMenu3 main = menu.Add<MainMenu3>().Fill();
         main.ApplicationVersion = 1.0f;
         main.gadgets = Data.Gadgets();
@@ -240,15 +245,16 @@ public static class Scenes
         menu.Add<Notification>().Fill();
         SoundManager sound = menu.Add<SoundManager>();
         sound.music = new List<GameObject> { Sound("Menu Music", menu), Sound("Run Music", menu) };
-        sound.soundEffects = new List<GameObject> { Sound("Alarm", menu), player };
+        // every effect source: the alarm first, the menu's, the player's and his children's, the hacking piece's
+        sound.soundEffects = new List<GameObject> { Sound("Alarm", menu), menu };
+        foreach (AudioSource source in player.GetComponentsInChildren<AudioSource>()) sound.soundEffects.Add(source.gameObject);
+        foreach (AudioSource source in Prefabs.LevelHandler.GetComponent<LevelGeneration>().hackingPiece.GetComponentsInChildren<AudioSource>())
+            sound.soundEffects.Add(source.gameObject);
         TutorialSystem tutorials = menu.Add<TutorialSystem>();
         tutorials.tutorialTypes = new List<TutorialSystem.tutCategory>();
         foreach (string c in new[] { "LaserJump", "LaserSlide", "LaserActiveMove", "LaserPistol", "CameraDodge", "GuardBaton", "GuardPistol", "GuardTaser" })
             tutorials.tutorialTypes.Add(new TutorialSystem.tutCategory { catName = c });
         menu.Add<MissionHandler>();
-        Tap2Connect connect = menu.Add<Tap2Connect>().Fill();
-        connect.menuObject = menu;
-        connect.features = new Tap2Connect.FeatureList[0];
         menu.Add<TapPrefs>();
         menu.Add<Gesture>();
         menu.Add<Statistics>();

@@ -50,8 +50,11 @@ public class GadgetTests
         Assert.True(box == null);
         Assert.Equal(1, Statistics.lasersShot.num);
 
+        // the camera is shot by a tap on the icon drawn over it
         GameObject camera = Play.Ahead("Prefabs/Traps/Security Camera", 14);
-        TapOn(camera);
+        Inputs.Wait(0.05f);
+        Rect icon = System.Linq.Enumerable.Last(GUI.Drawn, e => e.Text == "Pistol icon").Rect;
+        Inputs.Tap(icon.center.x, icon.center.y);
         Inputs.Wait(1);
         Assert.True(camera == null);
         Assert.Equal(1, Statistics.camerasShot.num);

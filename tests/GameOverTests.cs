@@ -40,6 +40,7 @@ public class GameOverTests
 
         Tap(1237, 42);
         Assert.True(UI.showPauseMenu);
+        Assert.Contains("GUITexture 0 0 1280 800 pauseMenu", Play.Screen());
         Assert.Equal(0f, Time.timeScale);
         float x = player.transform.position.x;
         Inputs.Wait(1);

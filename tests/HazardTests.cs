@@ -162,7 +162,11 @@ public class HazardTests
         Inputs.Wait(1.5f);
         Assert.True(PlayerController2.dead);
 
+        // the first pipe is harmless in its turn's first second, the second silent in the first's turn
         Run();
+        Play.Ahead("Prefabs/Traps/Two Pipe Steam", 8);
+        Inputs.Wait(2);
+        Assert.False(PlayerController2.dead);
         SteamGasTwoPipe pipes = Play.Ahead("Prefabs/Traps/Two Pipe Steam", 8).GetComponent<SteamGasTwoPipe>();
         pipes.timeOn = 3;
         Inputs.Wait(2);
@@ -173,7 +177,12 @@ public class HazardTests
     public void TheCameraRaisesTheAlertAndItsMissilesKill()
     {
         Run();
-        Play.Ahead("Prefabs/Traps/Security Camera", 8);
+        Play.Ahead("Prefabs/Traps/Security Camera", 12);
+        Inputs.Wait(0.3f);
+        Inputs.Swipe(640, 300, 640, 500);
+        Inputs.Wait(1.5f);
+        Assert.False(MissileLauncher.alert);
+        Play.Ahead("Prefabs/Traps/Security Camera", 12);
         Inputs.Wait(1.5f);
         Assert.True(MissileLauncher.alert);
         Assert.Contains("GUITexture 0 0 1280 800 alert", Play.Screen());

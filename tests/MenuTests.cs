@@ -85,7 +85,8 @@ public class StoreTests
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("Music Volume"), 2);
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("Effects Volume"), 2);
         Assert.Equal(0.5f, GameObject.Find("Menu Music").audio.volume, 2);
-        Assert.Equal(0.25f, GameObject.Find("Player").audio.volume, 2);
+        foreach (AudioSource source in Object.FindObjectsOfType(typeof(AudioSource)))
+            if (!source.gameObject.name.EndsWith("Music")) Assert.Equal(0.25f, source.volume, 2);
 
         Tap(930, 435);
         Assert.Equal(0, PlayerPrefs.GetInt("Controls"));

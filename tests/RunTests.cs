@@ -10,12 +10,12 @@ public class RunTests
     {
         GameObject player = Play.Run();
         float start = player.transform.position.x;
-        GameObject basic = GameObject.Find("Basic");
-        Inputs.Wait(8);
+        Inputs.Wait(11);
         Assert.True(player.transform.position.x > start + 30);
         Assert.True(UI.distanceRun > 15);
         Assert.NotNull(Play.Drawn(Mathf.FloorToInt(UI.distanceRun) + "m"));
         Assert.True(Camera.main.transform.position.x > start + 20);
+        Assert.Contains("GUITexture 0 10 1280 110 UIElements", Play.Screen());
         LevelGeneration generation = LevelGeneration.lg;
         Assert.Equal(63.6213f, LevelGeneration.currentLevelPiece.transform.position.x - generation.previousLevelPiece.transform.position.x, 3);
         Assert.True(LevelGeneration.currentLevelPiece.transform.position.x > player.transform.position.x);
@@ -61,6 +61,6 @@ public class RunTests
         LevelGeneration.testMode = true;
         Engine.LoadScene(Scenes.Tutorial);
         Inputs.Wait(4);
-        Assert.Contains(LevelGeneration.currentLevelPiece.name.Replace("(Clone)", ""), new[] { "Coin Run", "Laser Run", "Blocker Run", "Steam Run", "Guard Run", "Camera Run", "Two Pipe Run", "Turret Run", "Moving Laser Run" });
+        Assert.Contains(LevelGeneration.currentLevelPiece.name.Replace("(Clone)", ""), new[] { "Coin Run", "Power Box Run", "Blocker Run", "Steam Run", "Guard Run", "Camera Run", "Two Pipe Run", "Turret Run", "Moving Laser Run" });
     }
 }

@@ -77,9 +77,16 @@ public class ServerTests
         MainMenu3.TapCoins = 1234;
         Tap2Connect.SetTapCoins();
         Inputs.Wait(0.1f);
+        // a returning player who accepted Tap2Connect is logged in as the menu starts
         MainMenu3.TapCoins = 0;
-        Tap2Connect.LoginUser("ANN", "secret");
+        Tap2Connect.LoggedUser = "";
+        PlayerPrefs.SetString("Tap_2_Connect_Accept", "True");
+        PlayerPrefs.SetString("Tap_2_Connect_Confirm", "True");
+        PlayerPrefs.SetString("Tap_2_Connect_User", "ANN");
+        PlayerPrefs.SetString("Tap_2_Connect_Pass", "secret");
+        Engine.LoadScene(Scenes.Game);
         Inputs.Wait(0.3f);
+        Assert.Empty(Play.Errors());
         Assert.Equal("ANN", Tap2Connect.LoggedUser);
         Assert.Equal("Female", PlayerPrefs.GetString("Tap_2_Connect_Gender"));
         Assert.Equal(1234, MainMenu3.TapCoins);
