@@ -100,8 +100,12 @@ public class GameOver : MonoBehaviour
 				this.highscores = string.Concat(this.highscores, PlayerPrefs.GetInt(string.Concat("Score", (i + 1).ToString())), "\n");
 			}
 			Statistics.overallDistance.num = Statistics.overallDistance.num + Mathf.RoundToInt(UI.distanceRun);
-			Statistics.SaveAll();
 			this.coinsEarnt = this.coinsEarnt + UI.collectedCoins;
+			if (Statistics.highestCoins.num < this.coinsEarnt)
+			{
+				Statistics.highestCoins.num = this.coinsEarnt;
+			}
+			Statistics.SaveAll();
 			if (Tap2Connect.LoggedUser != string.Empty)
 			{
 				Tap2Connect.SetHighScore(Tap2Connect.LoggedUser, Mathf.RoundToInt(UI.distanceRun));
@@ -139,10 +143,6 @@ public class GameOver : MonoBehaviour
 				{
 					Statistics.highestRun.num = Mathf.RoundToInt(UI.distanceRun);
 					print("New Highscore");
-				}
-				if (Statistics.highestCoins.num < this.coinsEarnt)
-				{
-					Statistics.highestCoins.num = this.coinsEarnt;
 				}
 				this.Highscores();
 				GUI.color = Color.white;

@@ -69,9 +69,10 @@ public class Guard : MonoBehaviour
 				StartTakedown();
 				return;
 			}
-			if (GadgetHandler.currentGadget.name == "Pistol")
+			// As the traps' prompts, these start within 6 units, where the guard is on screen.
+			if (GadgetHandler.currentGadget.name == "Pistol" && ahead < 6)
 				StartTutorial("GuardPistol");
-			if (GadgetHandler.currentGadget.name == "Taser")
+			if (GadgetHandler.currentGadget.name == "Taser" && ahead < 6)
 				StartTutorial("GuardTaser");
 		}
 

@@ -45,6 +45,14 @@ public class Tutorial : MonoBehaviour {
 			if(showTutorial == true)
 			{
 				DrawTutorial(currentTutorial);
+
+				// The gesture a step names ends it: a jump, a slide, then a tap each to hide and
+				// unhide. Step 4 has no mark and follows step 3 at once.
+				if((currentTutorial == 1 && PlayerController2.jump) || (currentTutorial == 2 && PlayerController2.slide) || (currentTutorial >= 3 && Input.GetMouseButtonDown(0)))
+				{
+					currentTutorial++;
+					showTutorial = currentTutorial == 4;
+				}
 			}
 		
 			else
@@ -61,7 +69,7 @@ public class Tutorial : MonoBehaviour {
 	void GetPlayerPos()
 	{
 		// Each step fires once the player passes its x position, and only when currentTutorial
-		// already equals that step; nothing here moves it to the next step.
+		// already equals that step; Update moves it to the next step.
 		if(player.transform.position.x  > -462.0348f && currentTutorial == 1)
 		{
 			// Scaled by the width factor, unlike the second step, which stores 185 unscaled.

@@ -5,12 +5,12 @@ using Xunit;
 [Collection("engine")]
 public class GadgetTests
 {
-    /// <summary>A run with the gadget at the upgrade level and the ability equipped, no tutorials.</summary>
-    static GameObject Run(string gadget, int index, int level = 0, int ability = 0)
+    /// <summary>A run with the gadget at the upgrade level and the ability equipped, tutorials off unless asked.</summary>
+    static GameObject Run(string gadget, int index, int level = 0, int ability = 0, bool tutorials = false)
     {
         return Play.Run(() =>
         {
-            PlayerPrefs.SetInt("Tutorials", 0);
+            PlayerPrefs.SetInt("Tutorials", tutorials ? 1 : 0);
             Play.Equip(gadget, index);
             PlayerPrefs.SetInt(gadget + "-Gadget", 1 + level);
             string[] names = { "Dash", "Clone", "Stealth Suit", "Grav Boots" };
@@ -63,12 +63,17 @@ public class GadgetTests
     [Fact]
     public void TheTaserBeamKillsAGuardAfterAThirdOfASecond()
     {
-        GameObject player = Run("Taser", 2);
-        Guard guard = Play.Ahead("Prefabs/Characters/Guard", 12).GetComponent<Guard>();
+        // with tutorials on, the prompt waits until the guard is on screen and the tap completes it
+        GameObject player = Run("Taser", 2, 0, 0, true);
+        Guard guard = Play.Ahead("Prefabs/Characters/Guard", 20).GetComponent<Guard>();
+        for (int i = 0; i < 60 && !TutorialSystem.inTutorial; i++) Inputs.Wait(0.05f);
+        Assert.Equal("GuardTaser", TutorialSystem.currentTutorial);
+        Assert.InRange(System.Linq.Enumerable.Last(GUI.Drawn, e => e.Text == "tutorialTextures[1]").Rect.x, 0, 1280);
         TapOn(guard.gameObject);
+        Assert.False(TutorialSystem.inTutorial);
         LineRenderer beam = player.transform.Find("Spy/Taser").GetComponent<LineRenderer>();
         Assert.True(beam.enabled);
-        Assert.Equal(GuardState.Idle, guard.state);
+        Assert.NotEqual(GuardState.Death, guard.state);
         Inputs.Wait(0.4f);
         Assert.Equal(GuardState.Death, guard.state);
         Assert.False(beam.enabled);

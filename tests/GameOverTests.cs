@@ -154,5 +154,13 @@ public class GameOverTests
         Inputs.Wait(0.5f);
         Assert.True(MainMenu3.inMenu);
         Assert.Equal(coins + 7, MainMenu3.TapCoins);
+
+        // the run's 7 coins are the best, saved, uploaded and shown on the statistics screen
+        string uploaded = new System.Net.Http.HttpClient().GetStringAsync("http://www.stats-server.example/GetStats.php").Result;
+        Assert.Equal("7", uploaded.Split('|')[1].Split('/')[34]);
+        Tap(1200, 50);
+        Inputs.Wait(1);
+        Tap(1000, 460);
+        Assert.Contains("M\n" + Statistics.coinsCollected.num + "\n7\n", Play.Screen());
     }
 }

@@ -69,9 +69,21 @@ public class SceneTests
     [Fact]
     public void TheTutorialLevelShowsItsGesturePrompt()
     {
-        Play.Load(Scenes.Tutorial);
+        // each prompt, at its mark, waits for its gesture: a swipe up, a swipe down, two taps
+        Play.Load(Scenes.Tutorial, () => PlayerPrefs.SetInt("Controls", 1));
         Inputs.Wait(0.5f);
         Assert.NotNull(Play.Drawn("Swipe up to Jump"));
+        Inputs.Swipe(640, 600, 640, 300);
+        Inputs.Wait(0.1f);
+        Assert.Null(Play.Drawn("Swipe up to Jump"));
+        for (int i = 0; i < 50 && Play.Drawn("Swipe down to Slide") == null; i++) Inputs.Wait(0.1f);
+        Inputs.Swipe(640, 300, 640, 600);
+        for (int i = 0; i < 50 && Play.Drawn("Tap to Hide") == null; i++) Inputs.Wait(0.1f);
+        Inputs.Tap(640, 300);
+        Assert.NotNull(Play.Drawn("Tap to Unhide"));
+        Inputs.Tap(640, 300);
+        Inputs.Wait(0.1f);
+        Assert.DoesNotContain("Tap to", Play.Screen());
         Assert.Empty(Play.Errors());
     }
 
