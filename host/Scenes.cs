@@ -247,9 +247,8 @@ public static class Scenes
         sound.music = new List<GameObject> { Sound("Menu Music", menu), Sound("Run Music", menu) };
         // every effect source: the alarm first, the menu's, the player's and his children's, the hacking piece's
         sound.soundEffects = new List<GameObject> { Sound("Alarm", menu), menu };
-        foreach (AudioSource source in player.GetComponentsInChildren<AudioSource>()) sound.soundEffects.Add(source.gameObject);
-        foreach (AudioSource source in Prefabs.LevelHandler.GetComponent<LevelGeneration>().hackingPiece.GetComponentsInChildren<AudioSource>())
-            sound.soundEffects.Add(source.gameObject);
+        foreach (GameObject owner in new[] { player, Prefabs.LevelHandler.GetComponent<LevelGeneration>().hackingPiece })
+            foreach (AudioSource source in owner.GetComponentsInChildren<AudioSource>()) sound.soundEffects.Add(source.gameObject);
         TutorialSystem tutorials = menu.Add<TutorialSystem>();
         tutorials.tutorialTypes = new List<TutorialSystem.tutCategory>();
         foreach (string c in new[] { "LaserJump", "LaserSlide", "LaserActiveMove", "LaserPistol", "CameraDodge", "GuardBaton", "GuardPistol", "GuardTaser" })

@@ -69,11 +69,9 @@ public class Guard : MonoBehaviour
 				StartTakedown();
 				return;
 			}
-			// As the traps' prompts, these start within 6 units, where the guard is on screen.
-			if (GadgetHandler.currentGadget.name == "Pistol" && ahead < 6)
-				StartTutorial("GuardPistol");
-			if (GadgetHandler.currentGadget.name == "Taser" && ahead < 6)
-				StartTutorial("GuardTaser");
+			// As the traps' prompts, the pistol's and taser's start within 6 units, where the guard is on screen.
+			if (ahead < 6 && (GadgetHandler.currentGadget.name == "Pistol" || GadgetHandler.currentGadget.name == "Taser"))
+				StartTutorial("Guard" + GadgetHandler.currentGadget.name);
 		}
 
 		if (state == GuardState.Alert)

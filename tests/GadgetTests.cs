@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -53,7 +54,7 @@ public class GadgetTests
         // the camera is shot by a tap on the icon drawn over it
         GameObject camera = Play.Ahead("Prefabs/Traps/Security Camera", 14);
         Inputs.Wait(0.05f);
-        Rect icon = System.Linq.Enumerable.Last(GUI.Drawn, e => e.Text == "Pistol icon").Rect;
+        Rect icon = GUI.Drawn.Last(e => e.Text == "Pistol icon").Rect;
         Inputs.Tap(icon.center.x, icon.center.y);
         Inputs.Wait(1);
         Assert.True(camera == null);
@@ -68,7 +69,7 @@ public class GadgetTests
         Guard guard = Play.Ahead("Prefabs/Characters/Guard", 20).GetComponent<Guard>();
         for (int i = 0; i < 60 && !TutorialSystem.inTutorial; i++) Inputs.Wait(0.05f);
         Assert.Equal("GuardTaser", TutorialSystem.currentTutorial);
-        Assert.InRange(System.Linq.Enumerable.Last(GUI.Drawn, e => e.Text == "tutorialTextures[1]").Rect.x, 0, 1280);
+        Assert.InRange(GUI.Drawn.Last(e => e.Text == "tutorialTextures[1]").Rect.x, 0, 1280);
         TapOn(guard.gameObject);
         Assert.False(TutorialSystem.inTutorial);
         LineRenderer beam = player.transform.Find("Spy/Taser").GetComponent<LineRenderer>();
