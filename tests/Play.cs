@@ -35,7 +35,17 @@ public static class Play
 
     public static void Fresh()
     {
-        // The statics as the game starts: values as they were, objects and lists made anew.
+        Start();
+        Server.Clear();
+        NordarioSoftware.INABManager.ClearTestPurchases();
+        PlayerPrefs.Open(null);
+        UnityEngine.Random.seed = 1;
+    }
+
+    /// <summary>A new start of the player: no objects, and the statics as the game starts (values as
+    /// they were, objects and lists made anew); the prefs stay.</summary>
+    static void Start()
+    {
         if (launch == null)
         {
             launch = new Dictionary<FieldInfo, object>();
@@ -49,11 +59,7 @@ public static class Play
             if (v != null && !(v is string) && !v.GetType().IsValueType) v = Activator.CreateInstance(v.GetType());
             s.Key.SetValue(null, v);
         }
-        Server.Clear();
-        NordarioSoftware.INABManager.ClearTestPurchases();
         Scenes.Register();
-        PlayerPrefs.Open(null);
-        UnityEngine.Random.seed = 1;
     }
 
     /// <summary>A fresh start and the scene loaded with its first frame run; with prefs to set, the
@@ -66,6 +72,7 @@ public static class Play
             Engine.LoadScene(Scenes.Game);
             Engine.Step();
             prefs();
+            Start();
         }
         Engine.LoadScene(scene);
         Engine.Step();
