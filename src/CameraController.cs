@@ -128,7 +128,7 @@ public class CameraController : MonoBehaviour {
 		originPosition = transform.position;
 		originRotation = transform.rotation;
 		shake_intensity = .3f;
-		// At 0.002 per second, 0.3 takes 150 s to reach zero.
-		shake_decay = 0.002f;
+		// At 1.0 per second, 0.3 takes 0.3 s to reach zero.
+		shake_decay = 1.0f;
 	}
 }

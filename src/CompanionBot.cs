@@ -36,11 +36,9 @@ public class CompanionBot : MonoBehaviour {
 			transform.position = new Vector3(Mathf.Lerp(transform.position.x, playerObj.transform.position.x - 1.5f,20* Time.deltaTime), 1.8f, Mathf.Lerp(transform.position.z, playerObj.transform.position.z, 5* Time.deltaTime));
 			transform.Find("Drone").animation.CrossFade("MoveForward");
 		}
+		// Destroyed coins are dropped first, so the first entry is a live coin.
+		temp.RemoveAll(c => c == null);
 		if (temp.Count > 0) {
-			// Only one destroyed entry is dropped per frame; the loop below skips other nulls.
-			if(temp[0] == null){
-				temp.Remove(temp[0]);
-			}
 			CollectCoin goTemp = temp[0];
 			GameObject gameGoTemp = goTemp.gameObject;
 			foreach (CollectCoin go in temp.ToArray()) {

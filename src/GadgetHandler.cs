@@ -117,6 +117,8 @@ public class GadgetHandler : MonoBehaviour
 
             if (Input.GetMouseButtonDown(0))
             {
+                // Each press starts clear; Raycasts marks a pistol or taser shot.
+                usedGadget = false;
                 Raycasts();
                 // The press position is kept so the release can tell a tap from a drag.
                 startPos = Input.mousePosition;
@@ -348,7 +350,7 @@ public class GadgetHandler : MonoBehaviour
 
             if (UI.coolDownTimerOne >= firstGadget.cooldownTime)
             {
-                comBot.transform.Find("Drone").animation.Play("UseActive");
+                bot.transform.Find("Drone").animation.Play("UseActive");
                 CameraController.originPosition = Camera.main.transform.position;
                 CameraController.originRotation = Camera.main.transform.rotation;
 

@@ -98,9 +98,8 @@ public class Level : MonoBehaviour
 				}
 			}
 			
-			// Drops the trailing ';'. With no saveable objects the string is empty and Remove(-1)
-			// throws.
-			path = path.Remove(path.Length-1);
+			// Drops the trailing ';'; with no saveable objects the string stays empty.
+			path = path.TrimEnd(';');
 			var path1 = Files.Encrypt(path);
 			print(path);
 			Files.WriteFile(@"c://Users/LevelDesigner/Desktop/" + title + ".lvl", path1);
@@ -109,18 +108,18 @@ public class Level : MonoBehaviour
 		if (GUILayout.Button ("Load Section"))
 		{
 			
-			// Loads from a fixed file name, not the title used by Save, so a saved section is only
-			// read back if it is named "Levels".
-			var path = Files.ReadFile(@"c://Users/LevelDesigner/Desktop/Levels.lvl");
+			// Loads the section saved under the title in the field.
+			var path = Files.ReadFile(@"c://Users/LevelDesigner/Desktop/" + title + ".lvl");
 			path = Files.Decrypt(path);
 			
-			var split = path.Split(';');
+			var split = path.Split(new char[] {';'}, System.StringSplitOptions.RemoveEmptyEntries);
 			foreach (var s in split)
 			{
 				var split2 = s.Split (':');
-				// Every entry is loaded from the Traps folder, so saved objects from other folders
-				// come back null and Instantiate fails.
-				Instantiate(Resources.Load("Prefabs/Traps/" + split2[0]), Files.getVector3(split2[1]), Files.getQuat (split2[2]));
+				// Each entry is looked up in the folders the lists below place from: traps,
+				// environment, then characters (guards).
+				Object prefab = Resources.Load("Prefabs/Traps/" + split2[0]) ?? Resources.Load("Prefabs/Environment/" + split2[0]) ?? Resources.Load("Prefabs/Characters/" + split2[0]);
+				Instantiate(prefab, Files.getVector3(split2[1]), Files.getQuat (split2[2]));
 			}
 		}
 

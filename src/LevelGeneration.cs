@@ -248,9 +248,8 @@ public class LevelGeneration : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Level 0 gives 0 and 1 to 9 give their end distances. Level 10 and any other value fall back
-    /// to level1End, so past level9End the hacking check against the current level no longer
-    /// follows the last band.
+    /// Level 0 gives 0 and 1 to 9 give their end distances. Level 10 and any other value have no
+    /// end, as past level9End the hacking pieces come every hackingDist.
     /// </summary>
     public int GetDistance(int level){
         switch (level)
@@ -276,7 +275,7 @@ public class LevelGeneration : MonoBehaviour {
             case 9:
                 return level9End;
             default:
-                return (int)level1End;
+                return int.MaxValue;
         }
     }
 }

@@ -56,9 +56,9 @@ public class Load : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Counter rises 2 per second, so the reveal spans 2.5 s. At counter 2.5 slice is 0.5 and
-		// colour is halfway from warp to white.
-		counter += 2f * Time.deltaTime;
+		// Counter rises 2 per second of real time, as Start froze the time scale, so the reveal
+		// spans 2.5 s. At counter 2.5 slice is 0.5 and colour is halfway from warp to white.
+		counter += 2f * Time.unscaledDeltaTime;
 		if (counter < 5) {
 			Color b = Color.Lerp(warp, Color.white, counter/5);
 				roof.SetFloat("_SliceAmount", 1-(counter/5));
@@ -84,6 +84,14 @@ public class Load : MonoBehaviour {
 				wall4.SetColor("_Color", c);
 		}
 		else if (counter > 5) {
+			roof.SetFloat("_SliceAmount", 0);
+			floor.SetFloat("_SliceAmount", 0);
+			wall.SetFloat("_SliceAmount", 0);
+			wall2.SetFloat("_SliceAmount", 0);
+			roof.SetColor("_Color", Color.white);
+			floor.SetColor("_Color", Color.white);
+			wall.SetColor("_Color", Color.white);
+			wall2.SetColor("_Color", Color.white);
 			roof2.SetFloat("_SliceAmount", 0);
 			floor2.SetFloat("_SliceAmount", 0);
 			wall3.SetFloat("_SliceAmount", 0);

@@ -38,14 +38,13 @@ public class MovingLaser : MonoBehaviour
     {
         if (!BackandForward)
         {
-            // Translate defaults to local space, so passing transform.right applies the rotation
-            // twice; this is the same only when rotation is identity.
-            transform.Translate(transform.right * -Moving * Time.deltaTime);
+            // Translate defaults to local space, so Vector3.right is the platform's own right axis.
+            transform.Translate(Vector3.right * -Moving * Time.deltaTime);
 
         }
         if (BackandForward )
         {
-            transform.Translate(transform.right * Moving * Time.deltaTime);
+            transform.Translate(Vector3.right * Moving * Time.deltaTime);
 
         }
 

@@ -63,6 +63,8 @@ public class Notification : MonoBehaviour {
             {
                 notifications.RemoveAt(0);
                 notificationTimer = 0;
+                // The next notification in the queue slides in.
+                transOff = 2;
             }
         }
         if (notifications.Count > 0 && transOff == 2)

@@ -184,7 +184,7 @@ public class PlayerController2 : MonoBehaviour {
             // With boots on, the body rolls toward 180 on z to run upside down, matching the
             // inverted gravity set in Update.
             if(playerTrans.rotation.eulerAngles != new Vector3(0,90,180)){
-                playerTrans.rotation = Quaternion.Euler(new Vector3(0,60,Mathf.Lerp(playerTrans.rotation.eulerAngles.z, 180, 3 * Time.deltaTime)));
+                playerTrans.rotation = Quaternion.Euler(new Vector3(0,90,Mathf.Lerp(playerTrans.rotation.eulerAngles.z, 180, 3 * Time.deltaTime)));
             }
         }
         else{

@@ -566,8 +566,8 @@ public class Tap2Connect : MonoBehaviour
 				}
 				friendsSearch.RemoveAt(friendsSearch.Count - 1);
 			}
-			w.Dispose();
 		}
+		w.Dispose();
 	}
 	
 	
@@ -759,6 +759,7 @@ public class Tap2Connect : MonoBehaviour
 					{
 						string temp = s3.Replace(" (Blocked)", string.Empty);
 						allFriends.Add(temp);
+						allFriends2.Add(new Friend("-1", temp, 3));
 					}
 					else if(s3!="\t\t")
 					{
@@ -848,7 +849,7 @@ public class Tap2Connect : MonoBehaviour
 		}
 		else
 		{
-			instance.StartCoroutine(GetChat(allFriends2[selectedFriendID].GetID(), selectedFriendID));
+			instance.StartCoroutine(GetChat(chatID2, friendID));
 		}
 		checkMessages = false;
 		UpdateChatTimer = 0;

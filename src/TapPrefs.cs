@@ -94,9 +94,9 @@ public class TapPrefs : MonoBehaviour
 		{
 			returnValue = w.text;
 			Debug.Log (returnValue);
+			PlayerPrefs.SetInt(localPref, Convert.ToInt32(returnValue));
 		}
 		w.Dispose();
- 		PlayerPrefs.SetInt(localPref, Convert.ToInt32(returnValue));
 	}
 	
 	public static IEnumerator GetPrefFloat (string key, string localPref)
@@ -116,9 +116,9 @@ public class TapPrefs : MonoBehaviour
 		{
 			returnValue = w.text;
 			Debug.Log (returnValue);
+			PlayerPrefs.SetFloat(localPref, float.Parse(returnValue));
 		}
 		w.Dispose();
- 		PlayerPrefs.SetFloat(localPref, float.Parse(returnValue));
 	}
 	
 	public static IEnumerator GetPrefString (string key, string localPref)
@@ -137,9 +137,9 @@ public class TapPrefs : MonoBehaviour
 		else
 		{
 			returnValue = w.text;
+			PlayerPrefs.SetString(localPref, returnValue);
 		}
 		w.Dispose();
- 		PlayerPrefs.SetString(localPref, returnValue);
 	}
 
 	public static IEnumerator DeletePref (string key)

@@ -7,7 +7,8 @@ public class Turret : MonoBehaviour {
 	public GameObject AnimTurret;
 	private GameObject player;
 	public float playerDis;
-	private float detectionTimer = 5;
+	// Zero until this turret sees the player, so only the turret that saw him times the detection.
+	private float detectionTimer;
 	public Texture2D detectedTexture;
 	public GameObject lightField;
 	private GameObject sceneLight;
@@ -35,7 +36,7 @@ public class Turret : MonoBehaviour {
 			AnimTurret.animation["Close"].speed = 4;
 			AnimTurret.animation.Play("Close");
 		}
-		if(detectedPlayer == true)
+		if(detectedPlayer == true && detectionTimer > 0)
 		{
 			detectionTimer -= 1 * Time.deltaTime;
 			if(detectionTimer <= 0)

@@ -25,15 +25,16 @@ public class EditorTests
         Assert.Equal(new Vector3(-25.67187f, -18.48882f, 60.11183f), trap.transform.position);
         Tap("Guards");
         Tap("Guard Baton");
-        Assert.NotNull(GameObject.Find("Guard_Baton(Clone)"));
-        Object.Destroy(GameObject.Find("Guard_Baton(Clone)"));
+        GameObject guard = GameObject.Find("Guard_Baton(Clone)");
+        Assert.NotNull(guard);
 
         Tap("Test Section");
-        Input.Type(new string('\b', 12) + "Levels");
+        Input.Type(new string('\b', 12) + "Street");
         Engine.Step();
         Tap("Save Section");
-        string saved = Files.Decrypt(File.ReadAllText(desktop + "/Levels.lvl"));
-        Assert.Equal("Laser Trap:" + trap.transform.position + ":" + trap.transform.rotation, saved);
+        string saved = Files.Decrypt(File.ReadAllText(desktop + "/Street.lvl"));
+        Assert.Contains("Laser Trap:" + trap.transform.position + ":" + trap.transform.rotation, saved);
+        Assert.Contains("Guard_Baton:" + guard.transform.position + ":" + guard.transform.rotation, saved);
 
         Tap("New Section");
         Assert.True(trap == null);
@@ -44,6 +45,7 @@ public class EditorTests
         Tap("Load Section");
         GameObject loaded = GameObject.Find("Laser Trap(Clone)");
         Assert.Equal(new Vector3(-25.7f, -18.5f, 60.1f), loaded.transform.position);
+        Assert.NotNull(GameObject.Find("Guard_Baton(Clone)"));
         Directory.Delete("c:", true);
     }
 

@@ -104,6 +104,16 @@ public class GadgetTests
         Assert.Equal(1, Statistics.botGuards.num);
         Assert.Equal(1, Statistics.botLasers.num);
         Assert.Equal(1, Statistics.botCameras.num);
+        // the blast animates the drone in the scene, not its prefab
+        Assert.False(((GameObject)Resources.Load("Prefabs/Gadgets/CompanionBot")).transform.Find("Drone").animation.isPlaying);
+
+        // a coin list that holds only a coin since destroyed is emptied without a fault
+        CompanionBot.temp.Clear();
+        CompanionBot.temp.Add(new GameObject("Gone").AddComponent<CollectCoin>());
+        Object.DestroyImmediate(CompanionBot.temp[0].gameObject);
+        Inputs.Wait(0.1f);
+        Assert.Empty(CompanionBot.temp);
+        Assert.Empty(Play.Errors());
     }
 
     [Fact]
@@ -135,6 +145,7 @@ public class GadgetTests
         Inputs.Tap(640, 300);
         Assert.True(PlayerController2.bootsActive);
         Inputs.Wait(2);
+        Assert.Equal(1, player.transform.forward.x, 2);
         Assert.True(player.transform.position.y > 4);
         Assert.True(Statistics.roofDistance.num > 0);
     }

@@ -214,6 +214,11 @@ public class HazardTests
     public void TheTurretFiresAndItsBulletLoadsTheFailureLevel()
     {
         Run();
+        // a turret far ahead lives through another's detection, which its own timer does not end
+        Play.Ahead("Prefabs/Traps/Turret", 300);
+        Inputs.Wait(0.1f);
+        Turret.detectedPlayer = true;
+        Inputs.Wait(5.5f);
         Play.Ahead("Prefabs/Traps/Turret", 16);
         Inputs.Wait(1.5f);
         Assert.True(Turret.detectedPlayer);

@@ -48,7 +48,26 @@ public class HelperTests
     [Fact]
     public void ScreenHelpersFollowThePlayerAndShowWhatIsInReach()
     {
-        GameObject player = Play.CoinRun();
+        // the reveal ends in the menu too, where nothing else lifts the time scale it froze
+        Play.Load(Scenes.Game);
+        GameObject player = GameObject.Find("Player");
+        Load load = Place<Load>("Load", 0);
+        GameObject[] parts = new GameObject[8];
+        for (int i = 0; i < 8; i++) { parts[i] = new GameObject("Part " + i); parts[i].AddComponent<MeshRenderer>(); }
+        load.part1a = parts[0]; load.part1b = parts[1]; load.part1c = parts[2]; load.part1d = parts[3];
+        load.part2a = parts[4]; load.part2b = parts[5]; load.part2c = parts[6]; load.part2d = parts[7];
+        load.warp = Color.red;
+        Inputs.Wait(0.05f);
+        Assert.False(player.GetComponent<PlayerController2>().enabled);
+        Assert.Equal(1, parts[0].renderer.material.GetFloat("_SliceAmount"), 1);
+        Inputs.Wait(3);
+        Assert.True(player.GetComponent<PlayerController2>().enabled);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0, parts[0].renderer.material.GetFloat("_SliceAmount"));
+        Assert.Equal(0, parts[4].renderer.material.GetFloat("_SliceAmount"));
+        Assert.True(load == null);
+
+        player = Play.CoinRun();
         Transform shadow = GameObject.Find("Shadow").transform;
         Inputs.Wait(0.5f);
         Assert.Equal(player.transform.position.x, shadow.position.x, 1);
@@ -70,20 +89,6 @@ public class HelperTests
         Assert.True(RoomScanner.detected);
         Assert.Equal("detected", scanner.renderer.material.mainTexture.name);
         Assert.Equal(player.transform.position.x, scanner.transform.position.x, 1);
-
-        Load load = Place<Load>("Load", 0);
-        GameObject[] parts = new GameObject[8];
-        for (int i = 0; i < 8; i++) { parts[i] = new GameObject("Part " + i); parts[i].AddComponent<MeshRenderer>(); }
-        load.part1a = parts[0]; load.part1b = parts[1]; load.part1c = parts[2]; load.part1d = parts[3];
-        load.part2a = parts[4]; load.part2b = parts[5]; load.part2c = parts[6]; load.part2d = parts[7];
-        load.warp = Color.red;
-        Inputs.Wait(0.05f);
-        Assert.False(player.GetComponent<PlayerController2>().enabled);
-        Assert.Equal(1, parts[0].renderer.material.GetFloat("_SliceAmount"), 1);
-        Inputs.Wait(3);
-        Assert.True(player.GetComponent<PlayerController2>().enabled);
-        Assert.Equal(0, parts[4].renderer.material.GetFloat("_SliceAmount"));
-        Assert.True(load == null);
     }
 
     [Fact]
@@ -114,9 +119,12 @@ public class HelperTests
 
         MovingLaser mover = Play.Ahead("Prefabs/Traps/Moving Laser", 40).GetComponentInChildren<MovingLaser>();
         float start = mover.transform.position.x;
+        // a turned platform keeps to its own axis and meets its triggers too
+        MovingLaser turned = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/Traps/Moving Laser"), player.transform.position + new Vector3(40, 0, 30), Quaternion.Euler(0, 90, 0))).GetComponentInChildren<MovingLaser>();
         Inputs.Wait(2.5f);
         Assert.True(mover.BackandForward);
         Assert.True(mover.transform.position.x > start - 6.5f);
+        Assert.True(turned.BackandForward);
 
         SoundSystem sound = Place<SoundSystem>("Sound", 0);
         Inputs.Wait(0.1f);

@@ -52,6 +52,14 @@ public class RunTests
         LevelGeneration.lg.level1End = 40;
         Inputs.Wait(4);
         Assert.StartsWith("Hacking Piece", LevelGeneration.currentLevelPiece.name);
+
+        // past the last level's end the pieces are the pool's again between hacking pieces
+        Play.Run();
+        LevelGeneration g = LevelGeneration.lg;
+        g.level1End = g.level2End = g.level3End = g.level4End = g.level5End = g.level6End = g.level7End = g.level8End = g.level9End = 1;
+        Inputs.Wait(4);
+        Assert.Equal(10, g.level);
+        Assert.DoesNotContain("Hacking Piece", LevelGeneration.currentLevelPiece.name);
     }
 
     [Fact]

@@ -105,11 +105,15 @@ public class SceneTests
         Inputs.Wait(1.5f);
         Assert.Null(Play.Drawn("GADGET"));
 
+        // a queued notification slides in when the one before it has left
         Notification.DrawNotification("GADGET", "Dismissed", Notification.NotificationType.Highscore, 30);
+        Notification.DrawNotification("NEXT", "Queued", Notification.NotificationType.Highscore, 2);
         Inputs.Wait(1.5f);
         Notification.DismissNotification(0);
         Inputs.Wait(1.5f);
         Assert.Null(Play.Drawn("GADGET"));
+        Inputs.Wait(1);
+        Assert.InRange(Play.Drawn("NEXT").Rect.x, 100, 110);
     }
 
     [Fact]

@@ -180,12 +180,18 @@ public class ServerTests
         TapPrefs.SetFloat("volume", 0.5f);
         TapPrefs.SetString("name", "ANN");
         Inputs.Wait(0.1f);
-        TapPrefs.GetInt("runs", "localRuns");
-        TapPrefs.GetFloat("volume", "localVolume");
-        TapPrefs.GetString("name", "localName");
-        Inputs.Wait(0.1f);
-        Assert.Equal(12, PlayerPrefs.GetInt("localRuns"));
-        Assert.Equal(0.5f, PlayerPrefs.GetFloat("localVolume"));
-        Assert.Equal("ANN", PlayerPrefs.GetString("localName"));
+        // fetched twice: the second fetch fails and leaves the local prefs as they were
+        for (int fetch = 0; fetch < 2; fetch++)
+        {
+            Play.Server.down = fetch == 1;
+            TapPrefs.GetInt("runs", "localRuns");
+            TapPrefs.GetFloat("volume", "localVolume");
+            TapPrefs.GetString("name", "localName");
+            Inputs.Wait(0.1f);
+            Assert.Equal(12, PlayerPrefs.GetInt("localRuns"));
+            Assert.Equal(0.5f, PlayerPrefs.GetFloat("localVolume"));
+            Assert.Equal("ANN", PlayerPrefs.GetString("localName"));
+        }
+        Assert.Empty(Play.Errors());
     }
 }

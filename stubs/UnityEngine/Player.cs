@@ -15,6 +15,7 @@ namespace UnityEngine
 
         public static float timeScale = 1;
         public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get { return step; } }
         public static float time { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
 
