@@ -389,7 +389,6 @@ public class GameOver : MonoBehaviour
 				}
 				if (GUI.Button(new Rect(473f * UI.aspectRatio.x, 180f * UI.aspectRatio.y, 347f * UI.aspectRatio.x, 343f * UI.aspectRatio.y), string.Empty))
 				{
-					GameOver.usedRevive = true;
 					if (PlayerPrefs.GetInt("respawn") <= 0)
 					{
 						if (MainMenu3.TapCoins - 2500 >= 0)
@@ -424,6 +423,7 @@ public class GameOver : MonoBehaviour
 
 	private void Revive()
 	{
+		GameOver.usedRevive = true;
 		Statistics.revives.num++;
 		Camera.main.GetComponent<BlurEffect>().enabled = false;
 		if (PlayerPrefs.GetInt("respawn") > 0)

@@ -774,7 +774,7 @@ public class MainMenu3 : MonoBehaviour
                 rewardAvailable = false;
             }
 
-            if (PlayerPrefs.GetInt("Daily_Rewards_LastCollect") < currentYearDate)
+            if (PlayerPrefs.GetInt("Daily_Rewards_LastCollect") != currentYearDate)
             {
                 PlayerPrefs.SetFloat("Store_Percentage", 1);
                 rewardAvailable = true;
@@ -3358,7 +3358,7 @@ public class MainMenu3 : MonoBehaviour
             checkUpdate = false;
             Notification.DismissNotification(3);
         }
-        else if (float.Parse(feedback) <= ApplicationVersion)
+        else if (float.Parse(feedback, System.Globalization.CultureInfo.InvariantCulture) <= ApplicationVersion)
         {
             updateStatus = 1;
             checkUpdate = false;

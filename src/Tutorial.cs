@@ -110,7 +110,7 @@ public class Tutorial : MonoBehaviour {
 			// until it passes 267 and jumps back to its start.
 			handMovementY += 0.5f * Time.deltaTime;
 			tutorialIcons[0].pixelInset = new Rect(tutorialIcons[0].pixelInset.x ,tutorialIcons[0].pixelInset.y + handMovementY,tutorialIcons[0].pixelInset.width, tutorialIcons[0].pixelInset.height);
-			if(tutorialIcons[0].pixelInset.y > 267)
+			if(tutorialIcons[0].pixelInset.y > 267 * aspectRatio.y)
 			{
 				tutorialIcons[0].pixelInset = new Rect(907 * aspectRatio.x, 56 * aspectRatio.y ,tutorialIcons[0].pixelInset.width, tutorialIcons[0].pixelInset.height);
 				handMovementY = 0;
@@ -127,7 +127,7 @@ public class Tutorial : MonoBehaviour {
 			handMovementY += 0.5f * Time.deltaTime;
 			tutorialIcons[0].pixelInset = new Rect(907 * aspectRatio.x,tutorialIcons[0].pixelInset.y - handMovementY,tutorialIcons[0].pixelInset.width, tutorialIcons[0].pixelInset.height);
 			// Mirror of step one: the hand slides down from 267 and wraps when it drops below 40.
-			if(tutorialIcons[0].pixelInset.y < 40)
+			if(tutorialIcons[0].pixelInset.y < 40 * aspectRatio.y)
 			{
 				tutorialIcons[0].pixelInset = new Rect(907 * aspectRatio.x, 267 * aspectRatio.y ,tutorialIcons[0].pixelInset.width, tutorialIcons[0].pixelInset.height);
 				handMovementY = 0;

@@ -576,7 +576,7 @@ public class UI : MonoBehaviour
 					GUI.Label(new Rect(700*aspectRatio.x, 500*aspectRatio.y, 200*aspectRatio.x, 100*aspectRatio.y), "SWIPE UP TO JUMP THE LASER");
 					// The pointer height uses 148.5 times aspectRatio.x on purpose, which keeps
 					// the hand texture's proportions on non-16:10 screens.
-					GUI.DrawTexture(new Rect(1000*aspectRatio.x, (Screen.height - (200+TutorialSystem.uiY))*aspectRatio.y,101*aspectRatio.x,148.5f*aspectRatio.x), tutorialTextures[1]);
+					GUI.DrawTexture(new Rect(1000*aspectRatio.x, Screen.height - (200+TutorialSystem.uiY)*aspectRatio.y,101*aspectRatio.x,148.5f*aspectRatio.x), tutorialTextures[1]);
 				}
 
 				if(TutorialSystem.currentTutorial == "LaserSlide")
@@ -600,7 +600,7 @@ public class UI : MonoBehaviour
 				if(TutorialSystem.currentTutorial == "LaserActiveMove")
 				{
 					GUI.Label(new Rect(540*aspectRatio.x, 300*aspectRatio.y, 200*aspectRatio.x, 200*aspectRatio.y), "SWIPE UP TO JUMP OR DOWN TO SLIDE TO DODGE THE MOVING LASER");
-					GUI.DrawTexture(new Rect(1000*aspectRatio.x, (Screen.height - (200+TutorialSystem.uiY))*aspectRatio.y,101*aspectRatio.x,148.5f*aspectRatio.x), tutorialTextures[1]);
+					GUI.DrawTexture(new Rect(1000*aspectRatio.x, Screen.height - (200+TutorialSystem.uiY)*aspectRatio.y,101*aspectRatio.x,148.5f*aspectRatio.x), tutorialTextures[1]);
 				}
 
 				if(TutorialSystem.activeGuard != null)
@@ -613,7 +613,7 @@ public class UI : MonoBehaviour
 						GUI.Label(new Rect(540*aspectRatio.x, 300*aspectRatio.y, 200*aspectRatio.x, 200*aspectRatio.y), "SWIPE " + TutorialSystem.activeGuard.GetComponent<Guard>().batonKill[TutorialSystem.activeGuard.GetComponent<Guard>().batonKillID].ToString().ToUpper() + " TO KILL THE GUARD");
 						if(TutorialSystem.activeGuard.GetComponent<Guard>().batonKill[TutorialSystem.activeGuard.GetComponent<Guard>().batonKillID].ToString() == "Up")
 						{
-							GUI.DrawTexture(new Rect(1000*aspectRatio.x, (Screen.height - (200+TutorialSystem.uiY))*aspectRatio.y,101*aspectRatio.x,148.5f*aspectRatio.x), tutorialTextures[1]);
+							GUI.DrawTexture(new Rect(1000*aspectRatio.x, Screen.height - (200+TutorialSystem.uiY)*aspectRatio.y,101*aspectRatio.x,148.5f*aspectRatio.x), tutorialTextures[1]);
 						}
 						if(TutorialSystem.activeGuard.GetComponent<Guard>().batonKill[TutorialSystem.activeGuard.GetComponent<Guard>().batonKillID].ToString() == "Down")
 						{
@@ -636,10 +636,9 @@ public class UI : MonoBehaviour
 					if(TutorialSystem.currentTutorial == "GuardPistol")
 					{
 						GUI.Label(new Rect(540*aspectRatio.x, 300*aspectRatio.y, 200*aspectRatio.x, 200*aspectRatio.y), "TAP THE GUARD TO TAKE HIM OUT WITH THE PISTOL");
-						// Places the pointer at the guard's horizontal screen position. That value
-						// is already in screen pixels, yet it is multiplied by aspectRatio.x
-						// again.
-						GUI.DrawTexture(new Rect((Camera.main.WorldToScreenPoint(TutorialSystem.activeGuard.transform.position).x-20)*aspectRatio.x, 525*aspectRatio.y, 101*TutorialSystem.scale*aspectRatio.x,148.5f*TutorialSystem.scale*aspectRatio.x), tutorialTextures[1]);
+						// Places the pointer at the guard's horizontal screen position, which is
+						// already in screen pixels; only the 20 offset is scaled.
+						GUI.DrawTexture(new Rect(Camera.main.WorldToScreenPoint(TutorialSystem.activeGuard.transform.position).x-20*aspectRatio.x, 525*aspectRatio.y, 101*TutorialSystem.scale*aspectRatio.x,148.5f*TutorialSystem.scale*aspectRatio.x), tutorialTextures[1]);
 					}
 				}
 
@@ -648,7 +647,7 @@ public class UI : MonoBehaviour
 					if(TutorialSystem.currentTutorial == "GuardTaser")
 					{
 						GUI.Label(new Rect(540*aspectRatio.x, 300*aspectRatio.y, 200*aspectRatio.x, 200*aspectRatio.y), "TAP THE GUARD TO SHOCK HIM WITH THE TASER");
-						GUI.DrawTexture(new Rect((Camera.main.WorldToScreenPoint(TutorialSystem.activeGuard.transform.position).x -20)*aspectRatio.x, 525*aspectRatio.y, 101*TutorialSystem.scale*aspectRatio.x,148.5f*TutorialSystem.scale*aspectRatio.x), tutorialTextures[1]);
+						GUI.DrawTexture(new Rect(Camera.main.WorldToScreenPoint(TutorialSystem.activeGuard.transform.position).x -20*aspectRatio.x, 525*aspectRatio.y, 101*TutorialSystem.scale*aspectRatio.x,148.5f*TutorialSystem.scale*aspectRatio.x), tutorialTextures[1]);
 					}
 				}
 			}
