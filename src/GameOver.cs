@@ -33,10 +33,6 @@ public class GameOver : MonoBehaviour
 	private bool showAd;
 	public Texture2D[] soundIcons;
 
-	public GameOver()
-	{
-	}
-
 	private void Awake()
 	{
 		base.useGUILayout = false;
@@ -62,7 +58,6 @@ public class GameOver : MonoBehaviour
 
 	private void Highscores()
 	{
-		int i;
 		if (this.first && PlayerController2.dead)
 		{
 			if (!PlayerPrefs.HasKey("Score1"))
@@ -90,7 +85,7 @@ public class GameOver : MonoBehaviour
 			}
 			this.SortScores();
 			this.highscores = string.Empty;
-			for (i = 0; i < 10; i++)
+			for (int i = 0; i < 10; i++)
 			{
 				this.highscores = string.Concat(this.highscores, (i + 1).ToString(), ". ", PlayerPrefs.GetString(string.Concat("Name", (i + 1).ToString())));
 				for (int j = PlayerPrefs.GetString(string.Concat("Name", (i + 1).ToString())).Length; j < 10; j++)
@@ -99,8 +94,8 @@ public class GameOver : MonoBehaviour
 				}
 				this.highscores = string.Concat(this.highscores, PlayerPrefs.GetInt(string.Concat("Score", (i + 1).ToString())), "\n");
 			}
-			Statistics.overallDistance.num = Statistics.overallDistance.num + Mathf.RoundToInt(UI.distanceRun);
-			this.coinsEarnt = this.coinsEarnt + UI.collectedCoins;
+			Statistics.overallDistance.num += Mathf.RoundToInt(UI.distanceRun);
+			this.coinsEarnt += UI.collectedCoins;
 			if (Statistics.highestCoins.num < this.coinsEarnt)
 			{
 				Statistics.highestCoins.num = this.coinsEarnt;
@@ -121,12 +116,12 @@ public class GameOver : MonoBehaviour
 	private void OnGUI()
 	{
 		GUI.skin = this.menuSkin;
-		if (PlayerController2.dead && !PlayerController2.respawn && (double)this.showTimer > 1)
+		if (PlayerController2.dead && !PlayerController2.respawn && this.showTimer > 1f)
 		{
 			Camera.main.GetComponent<BlurEffect>().enabled = true;
 			if (!this.inRevive)
 			{
-				GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.gameOverGT);
+				GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.gameOverGT);
 				if (GUI.Button(new Rect(10f * UI.aspectRatio.x, 683f * UI.aspectRatio.y, 106f * UI.aspectRatio.x, 106f * UI.aspectRatio.y), string.Empty))
 				{
 					Social.ShowAchievementsUI();
@@ -186,7 +181,7 @@ public class GameOver : MonoBehaviour
 						MainMenu3.ability = GameObject.Find("Main Menu").GetComponent<MainMenu3>().abilities[0];
 						PlayerPrefs.SetInt("LongRun_Ability", 0);
 					}
-					MainMenu3.TapCoins = MainMenu3.TapCoins + this.coinsEarnt;
+					MainMenu3.TapCoins += this.coinsEarnt;
 					Tap2Connect.SetTapCoins();
 					this.first = true;
 					MainMenu3.inMenu = false;
@@ -241,7 +236,7 @@ public class GameOver : MonoBehaviour
 					{
 						GoogleAnalytics.instance.LogScreen("Main Menu");
 					}
-					MainMenu3.TapCoins = MainMenu3.TapCoins + this.coinsEarnt;
+					MainMenu3.TapCoins += this.coinsEarnt;
 					Tap2Connect.SetTapCoins();
 					UI.missComp = false;
 					MissileLauncher.alert = false;
@@ -262,9 +257,9 @@ public class GameOver : MonoBehaviour
 				if (this.submitScore)
 				{
 					Debug.Log(Input.mousePosition);
-					GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.gameOverGTSubmit);
+					GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.gameOverGTSubmit);
 					GUI.skin.label.font = this.menuFonts[3];
-					GUI.skin.label.fontSize = Mathf.FloorToInt((float)60 * UI.aspectRatio.y);
+					GUI.skin.label.fontSize = Mathf.FloorToInt(60 * UI.aspectRatio.y);
 					GUI.color = new Color32(53, 53, 53, 255);
 					GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 					GUI.Label(new Rect(540f * UI.aspectRatio.x, 259f * UI.aspectRatio.y, 200f * UI.aspectRatio.x, 70f * UI.aspectRatio.y), string.Concat(Mathf.FloorToInt(UI.distanceRun), "M"));
@@ -282,9 +277,9 @@ public class GameOver : MonoBehaviour
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.gameOverGTRevive);
+				GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.gameOverGTRevive);
 				GUI.skin.label.font = this.menuFonts[0];
-				GUI.skin.label.fontSize = Mathf.FloorToInt((float)60 * UI.aspectRatio.y);
+				GUI.skin.label.fontSize = Mathf.FloorToInt(60 * UI.aspectRatio.y);
 				GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 				GUI.color = new Color32(250, 199, 86, 255);
 				GUI.Label(new Rect(580f * UI.aspectRatio.x, 50f * UI.aspectRatio.y, 500f * UI.aspectRatio.x, 70f * UI.aspectRatio.y), MainMenu3.TapCoins.ToString("n0"));
@@ -293,7 +288,7 @@ public class GameOver : MonoBehaviour
 				{
 					GUI.DrawTexture(new Rect(560f * UI.aspectRatio.x, 410f * UI.aspectRatio.y, 50f * UI.aspectRatio.x, 50f * UI.aspectRatio.y), this.reviveAssets[3]);
 					GUI.skin.label.font = this.menuFonts[0];
-					GUI.skin.label.fontSize = Mathf.FloorToInt((float)35 * UI.aspectRatio.y);
+					GUI.skin.label.fontSize = Mathf.FloorToInt(35 * UI.aspectRatio.y);
 					GUI.color = new Color32(250, 199, 86, 255);
 					GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 					GUI.Label(new Rect(615f * UI.aspectRatio.x, 410f * UI.aspectRatio.y, 200f * UI.aspectRatio.x, 50f * UI.aspectRatio.y), "2,500");
@@ -364,7 +359,7 @@ public class GameOver : MonoBehaviour
 						((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("YOUR_PLAY_GAMES_ID_11", Mathf.RoundToInt(PlayerController2.slideDistance), delegate(bool success)
 						{
 						});
-						((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("YOUR_PLAY_GAMES_ID_12", Mathf.RoundToInt((float)UI.collectedCoins), delegate(bool success)
+						((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("YOUR_PLAY_GAMES_ID_12", Mathf.RoundToInt(UI.collectedCoins), delegate(bool success)
 						{
 						});
 						((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("YOUR_PLAY_GAMES_ID_13", 1, delegate(bool success)
@@ -382,7 +377,7 @@ public class GameOver : MonoBehaviour
 					}
 					if (MainMenu3.trackStats && GoogleAnalytics.instance)
 					{
-						GoogleAnalytics.instance.LogScreen(string.Concat(new object[] { "Ran - ", UI.distanceRun, "/ Coins Collected - ", UI.collectedCoins, "/ Died on prefab ", LevelGeneration.currentLevelPiece.name }));
+						GoogleAnalytics.instance.LogScreen(string.Concat("Ran - ", UI.distanceRun, "/ Coins Collected - ", UI.collectedCoins, "/ Died on prefab ", LevelGeneration.currentLevelPiece.name));
 					}
 					this.inRevive = false;
 					GameOver.usedRevive = false;
@@ -393,7 +388,7 @@ public class GameOver : MonoBehaviour
 					{
 						if (MainMenu3.TapCoins - 2500 >= 0)
 						{
-							MainMenu3.TapCoins = MainMenu3.TapCoins - 2500;
+							MainMenu3.TapCoins -= 2500;
 							PlayerPrefs.SetInt("Long_Run_TapCoins", MainMenu3.TapCoins);
 							PlayerPrefs.SetInt("respawn", PlayerPrefs.GetInt("respawn") + 1);
 							this.Revive();
@@ -438,25 +433,24 @@ public class GameOver : MonoBehaviour
 
 	private void SortScores()
 	{
-		int num2;
-		int roundToInt = 11;
+		int rank = 11;
 		for (int i = 10; i > 0; i--)
 		{
 			if (PlayerPrefs.GetInt(string.Concat("Score", i.ToString())) < Mathf.RoundToInt(UI.distanceRun))
 			{
-				roundToInt = i;
+				rank = i;
 			}
 		}
-		int num = Mathf.RoundToInt(UI.distanceRun);
-		string loggedUser = Tap2Connect.LoggedUser;
-		for (int j = roundToInt; j < 11; j++)
+		int score = Mathf.RoundToInt(UI.distanceRun);
+		string user = Tap2Connect.LoggedUser;
+		for (int j = rank; j < 11; j++)
 		{
-			num2 = PlayerPrefs.GetInt(string.Concat("Score", j.ToString()));
-			string str = PlayerPrefs.GetString(string.Concat("Name", j.ToString()));
-			PlayerPrefs.SetString(string.Concat("Name", j.ToString()), loggedUser);
-			PlayerPrefs.SetInt(string.Concat("Score", j.ToString()), num);
-			num = num2;
-			loggedUser = str;
+			int nextScore = PlayerPrefs.GetInt(string.Concat("Score", j.ToString()));
+			string nextUser = PlayerPrefs.GetString(string.Concat("Name", j.ToString()));
+			PlayerPrefs.SetString(string.Concat("Name", j.ToString()), user);
+			PlayerPrefs.SetInt(string.Concat("Score", j.ToString()), score);
+			score = nextScore;
+			user = nextUser;
 		}
 	}
 
@@ -483,7 +477,7 @@ public class GameOver : MonoBehaviour
 			if (!this.submitScore && Input.GetMouseButton(0))
 			{
 				this.currentTouchPos = Input.mousePosition;
-				if (new Rect(0f, 0f, (float)Screen.width, (float)Screen.height).Contains(Input.mousePosition) && Mathf.Abs(this.touchPos.x - this.currentTouchPos.x) > 1f)
+				if (new Rect(0f, 0f, Screen.width, Screen.height).Contains(Input.mousePosition) && Mathf.Abs(this.touchPos.x - this.currentTouchPos.x) > 1f)
 				{
 					this.BottomscrollPosition = new Vector2(this.curScrollPos - ((this.currentTouchPos.x - this.touchPos.x) * 2f), this.BottomscrollPosition.y);
 					this.scrolling = true;
@@ -507,7 +501,7 @@ public class GameOver : MonoBehaviour
 		}
 		else if (PlayerController2.dead)
 		{
-			this.showTimer = this.showTimer + (1f * Time.deltaTime);
+			this.showTimer += 1f * Time.deltaTime;
 			GadgetHandler.UpdateGadgets();
 		}
 	}
@@ -515,24 +509,24 @@ public class GameOver : MonoBehaviour
 	private void DrawBottomBar()
 	{
 		GUI.skin.label.font = this.menuFonts[1];
-		GUI.skin.label.fontSize = Mathf.FloorToInt((float)25 * UI.aspectRatio.y);
+		GUI.skin.label.fontSize = Mathf.FloorToInt(25 * UI.aspectRatio.y);
 		GUI.color = new Color32(239, 239, 239, 255);
 		GUI.skin.label.alignment = TextAnchor.UpperCenter;
 		GUI.Label(new Rect(505f * UI.aspectRatio.x, 660f * UI.aspectRatio.y, 270f * UI.aspectRatio.x, 100f * UI.aspectRatio.y), "You Collected");
 		GUI.color = Color.white;
 		GUI.DrawTexture(new Rect(570f * UI.aspectRatio.x, 710f * UI.aspectRatio.y, 50f * UI.aspectRatio.x, 50f * UI.aspectRatio.y), this.reviveAssets[3]);
 		GUI.skin.label.font = this.menuFonts[0];
-		GUI.skin.label.fontSize = Mathf.FloorToInt((float)30 * UI.aspectRatio.y);
+		GUI.skin.label.fontSize = Mathf.FloorToInt(30 * UI.aspectRatio.y);
 		GUI.color = new Color32(255, 187, 51, 255);
 		GUI.skin.label.alignment = TextAnchor.UpperLeft;
 		GUI.Label(new Rect(630f * UI.aspectRatio.x, 720f * UI.aspectRatio.y, 270f * UI.aspectRatio.x, 50f * UI.aspectRatio.y), this.coinsEarnt.ToString());
 		GUI.skin.label.font = this.menuFonts[1];
-		GUI.skin.label.fontSize = Mathf.FloorToInt((float)25 * UI.aspectRatio.y);
+		GUI.skin.label.fontSize = Mathf.FloorToInt(25 * UI.aspectRatio.y);
 		GUI.color = new Color32(239, 239, 239, 255);
 		GUI.skin.label.alignment = TextAnchor.UpperCenter;
 		GUI.Label(new Rect(1000f * UI.aspectRatio.x, 660f * UI.aspectRatio.y, 270f * UI.aspectRatio.x, 100f * UI.aspectRatio.y), "This Run");
 		GUI.skin.label.font = this.menuFonts[0];
-		GUI.skin.label.fontSize = Mathf.FloorToInt((float)30 * UI.aspectRatio.y);
+		GUI.skin.label.fontSize = Mathf.FloorToInt(30 * UI.aspectRatio.y);
 		GUI.color = new Color32(88, 193, 241, 255);
 		GUI.Label(new Rect(1000f * UI.aspectRatio.x, 690f * UI.aspectRatio.y, 270f * UI.aspectRatio.x, 50f * UI.aspectRatio.y), string.Concat(Mathf.FloorToInt(UI.distanceRun), "m"));
 	}
