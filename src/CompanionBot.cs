@@ -11,7 +11,7 @@ public class CompanionBot : MonoBehaviour {
 	/// <summary>
 	/// Shared list of coins waiting for collection, filled elsewhere.
 	/// </summary>
-	public static List<CollectCoin> temp = new List<CollectCoin>();
+	public static List<CollectCoin> coins = new List<CollectCoin>();
 	private float searchTimer;
 	public GameObject[] objs;
 	private float counter;
@@ -37,28 +37,27 @@ public class CompanionBot : MonoBehaviour {
 			transform.Find("Drone").animation.CrossFade("MoveForward");
 		}
 		// Destroyed coins are dropped first, so the first entry is a live coin.
-		temp.RemoveAll(c => c == null);
-		if (temp.Count > 0) {
-			CollectCoin goTemp = temp[0];
-			GameObject gameGoTemp = goTemp.gameObject;
-			foreach (CollectCoin go in temp.ToArray()) {
-				if(go != null){
-					GameObject gameGo = go.gameObject;
+		coins.RemoveAll(c => c == null);
+		if (coins.Count > 0) {
+			GameObject nearest = coins[0].gameObject;
+			foreach (CollectCoin coin in coins.ToArray()) {
+				if(coin != null){
+					GameObject gameGo = coin.gameObject;
 					if(Vector3.Distance(gameGo.transform.position, transform.position) < 12) {
-						if (Vector3.Distance(gameGo.transform.position, transform.position) < Vector3.Distance(gameGoTemp.transform.position, transform.position)) {
-							gameGoTemp = gameGo;
+						if (Vector3.Distance(gameGo.transform.position, transform.position) < Vector3.Distance(nearest.transform.position, transform.position)) {
+							nearest = gameGo;
 						}
 					} else {
 						// Coins out of range are dropped only once they are behind the drone on x,
 						// since the level scrolls rightward.
 						if(gameGo.transform.position.x < transform.position.x){
-							temp.Remove (go);
+							coins.Remove (coin);
 						}
 					}
 				}
 			}
-			if(gameGoTemp != null){
-				if (Vector3.Distance(gameGoTemp.transform.position, transform.position) < 12) {
+			if(nearest != null){
+				if (Vector3.Distance(nearest.transform.position, transform.position) < 12) {
 					transform.Find("Drone").animation.CrossFade("UseActive");
 					counter += Time.deltaTime;
 					// The beam extends over 1/8 second: counter * 8 reaches 1 after 0.125 s, then
@@ -66,18 +65,18 @@ public class CompanionBot : MonoBehaviour {
 					if(counter * 8 < 1){
 						gameObject.GetComponent<LineRenderer>().enabled = true;
 						gameObject.GetComponent<LineRenderer>().SetPosition(0, head.position + new Vector3(0,-0.1f,0.35f));
-						gameObject.GetComponent<LineRenderer>().SetPosition(1, Vector3.Lerp (head.position, gameGoTemp.transform.position, counter * 8));
+						gameObject.GetComponent<LineRenderer>().SetPosition(1, Vector3.Lerp (head.position, nearest.transform.position, counter * 8));
 					} else {
 						counter = 0;
 						// The coin is removed from the list before Collect so it is no longer
 						// targeted.
-						temp.Remove(gameGoTemp.GetComponent<CollectCoin>());
-						gameGoTemp.GetComponent<CollectCoin>().Collect();
-						temp.Remove(gameGoTemp.GetComponent<CollectCoin>());
+						coins.Remove(nearest.GetComponent<CollectCoin>());
+						nearest.GetComponent<CollectCoin>().Collect();
+						coins.Remove(nearest.GetComponent<CollectCoin>());
 						Statistics.botCoins.num++;
 					}
 
-					transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(gameGoTemp.transform.position - transform.position), Time.deltaTime * 5);
+					transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(nearest.transform.position - transform.position), Time.deltaTime * 5);
 				} else {
 					if (!MainMenu3.inMenu) {
 						transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(0,90,0)), Time.deltaTime * 5);

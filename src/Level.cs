@@ -76,7 +76,7 @@ public class Level : MonoBehaviour
 		}
 		if (GUILayout.Button ("Save Section"))
 		{
-			var path = "";
+			var section = "";
 			level = GameObject.Find ("Level");
 			GameObject[] gos = (GameObject[])GameObject.FindObjectsOfType(typeof(GameObject));
 			foreach (GameObject go in gos)
@@ -94,32 +94,32 @@ public class Level : MonoBehaviour
 					}
 					// Vector3 and Quaternion ToString give "(x, y, z)" style text with commas, so
 					// ':' and ';' are the only separators the loader can split on.
-					path += go.name + ":" + go.transform.position + ":" + go.transform.rotation + ";";
+					section += go.name + ":" + go.transform.position + ":" + go.transform.rotation + ";";
 				}
 			}
 			
 			// Drops the trailing ';'; with no saveable objects the string stays empty.
-			path = path.TrimEnd(';');
-			var path1 = Files.Encrypt(path);
-			print(path);
-			Files.WriteFile(@"c://Users/LevelDesigner/Desktop/" + title + ".lvl", path1);
+			section = section.TrimEnd(';');
+			var encrypted = Files.Encrypt(section);
+			print(section);
+			Files.WriteFile(@"c://Users/LevelDesigner/Desktop/" + title + ".lvl", encrypted);
 		}
 		
 		if (GUILayout.Button ("Load Section"))
 		{
 			
 			// Loads the section saved under the title in the field.
-			var path = Files.ReadFile(@"c://Users/LevelDesigner/Desktop/" + title + ".lvl");
-			path = Files.Decrypt(path);
+			var section = Files.ReadFile(@"c://Users/LevelDesigner/Desktop/" + title + ".lvl");
+			section = Files.Decrypt(section);
 			
-			var split = path.Split(new char[] {';'}, System.StringSplitOptions.RemoveEmptyEntries);
-			foreach (var s in split)
+			var entries = section.Split(new char[] {';'}, System.StringSplitOptions.RemoveEmptyEntries);
+			foreach (var s in entries)
 			{
-				var split2 = s.Split (':');
+				var fields = s.Split (':');
 				// Each entry is looked up in the folders the lists below place from: traps,
 				// environment, then characters (guards).
-				Object prefab = Resources.Load("Prefabs/Traps/" + split2[0]) ?? Resources.Load("Prefabs/Environment/" + split2[0]) ?? Resources.Load("Prefabs/Characters/" + split2[0]);
-				Instantiate(prefab, Files.getVector3(split2[1]), Files.getQuat (split2[2]));
+				Object prefab = Resources.Load("Prefabs/Traps/" + fields[0]) ?? Resources.Load("Prefabs/Environment/" + fields[0]) ?? Resources.Load("Prefabs/Characters/" + fields[0]);
+				Instantiate(prefab, Files.getVector3(fields[1]), Files.getQuat (fields[2]));
 			}
 		}
 

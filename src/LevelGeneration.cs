@@ -238,7 +238,7 @@ public class LevelGeneration : MonoBehaviour {
                 if (combot != null)
                 {
                     // New coins are queued for the companion bot when it exists.
-                    CompanionBot.temp.AddRange(currentLevelPiece.GetComponentsInChildren<CollectCoin>());
+                    CompanionBot.coins.AddRange(currentLevelPiece.GetComponentsInChildren<CollectCoin>());
                 }
 
                 

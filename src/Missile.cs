@@ -12,7 +12,7 @@ public class Missile : MonoBehaviour
 
     bool playerLerp;
     public Texture2D warning;
-    Vector2 temp;
+    Vector2 screenPos;
 
     // Use this for initialization
     void Start()
@@ -38,8 +38,8 @@ public class Missile : MonoBehaviour
 
         transform.Translate(Vector3.forward * 10 * Time.deltaTime);
 
-        // temp is set in OnGUI, so this uses the screen position from the previous GUI pass.
-        if (temp.x < -10f)
+        // screenPos is set in OnGUI, so this uses the screen position from the previous GUI pass.
+        if (screenPos.x < -10f)
             Destroy(this.gameObject);
     }
 
@@ -61,14 +61,14 @@ public class Missile : MonoBehaviour
 
     void OnGUI()
     {
-        temp = Camera.main.WorldToScreenPoint(transform.position);
-        if (temp.x > Screen.width)
+        screenPos = Camera.main.WorldToScreenPoint(transform.position);
+        if (screenPos.x > Screen.width)
         {
             // Screen coordinates have their origin at the bottom, GUI coordinates at the top, so y
             // is flipped before drawing.
-            temp.y = Screen.height - temp.y;
+            screenPos.y = Screen.height - screenPos.y;
 
-            GUI.DrawTexture(new Rect(1180f * UI.aspectRatio.x, temp.y - 50f * UI.aspectRatio.y, 100f * UI.aspectRatio.x, 100f * UI.aspectRatio.y), warning);
+            GUI.DrawTexture(new Rect(1180f * UI.aspectRatio.x, screenPos.y - 50f * UI.aspectRatio.y, 100f * UI.aspectRatio.x, 100f * UI.aspectRatio.y), warning);
         }
     }
 }

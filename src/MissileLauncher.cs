@@ -12,12 +12,12 @@ public class MissileLauncher : MonoBehaviour {
 
     private GameObject currentMissile;
 
-    private float counter, counter2;
+    private float counter, sinceLastMissile;
 
     public static bool alert;
 
-    private int amountMissiles, iMissiles;
-    private float times;
+    private int amountMissiles, missilesFired;
+    private float nextMissileDelay;
 
     private GameObject sceneLight;
 
@@ -64,24 +64,24 @@ public class MissileLauncher : MonoBehaviour {
 	        LevelGeneration.blockerOn = false;
 	        LevelGeneration.laserOn = false;
 	        LevelGeneration.steamOn = false;
-	        counter2 += Time.deltaTime;
-	        if (iMissiles < amountMissiles)
+	        sinceLastMissile += Time.deltaTime;
+	        if (missilesFired < amountMissiles)
 	        {
-	            if (times < counter2)
+	            if (nextMissileDelay < sinceLastMissile)
 	            {
 	                // Spawns 61 units ahead of the player at a random whole height of 2–6, facing
 	                // back along X.
 	                currentMissile = (GameObject)MonoBehaviour.Instantiate(missile, new Vector3(player.transform.position.x + 61, Random.Range(2, 7), player.transform.position.z), Quaternion.Euler(new Vector3(0, 270, 0)));
-	                iMissiles++;
+	                missilesFired++;
 	                // Float range is inclusive: the next missile follows after 1.5–4 seconds.
-	                times = Random.Range(1.5f, 4);
-	                counter2 = 0;
+	                nextMissileDelay = Random.Range(1.5f, 4);
+	                sinceLastMissile = 0;
 	            }
 	        }
 	        else if (currentMissile == null)
 	        {
-	            iMissiles = 0;
-	            times = 0;
+	            missilesFired = 0;
+	            nextMissileDelay = 0;
 	            alert = false;
 	            SoundManager.updateVolume = true;
 	            LevelGeneration.blockerOn = true;

@@ -16,14 +16,14 @@ public class Notification : MonoBehaviour {
         Highscore
     }
 
-    class NotificationManager
+    class QueuedNotification
     {
         public string title;
         public string description;
         public NotificationType type;
         public int duration;
 
-        public NotificationManager(string titl, string desc, NotificationType nType, int dur)
+        public QueuedNotification(string titl, string desc, NotificationType nType, int dur)
         {
             title = titl;
             description = desc;
@@ -32,7 +32,7 @@ public class Notification : MonoBehaviour {
         }
     }
 
-    static List<NotificationManager> notifications = new List<NotificationManager>();
+    static List<QueuedNotification> notifications = new List<QueuedNotification>();
 
     static float notificationTimer = 0;
 
@@ -162,7 +162,7 @@ public class Notification : MonoBehaviour {
 
     public static void DrawNotification(string title, string description, NotificationType type, int duration)
     {
-        notifications.Add(new NotificationManager(title, description, type, duration));
+        notifications.Add(new QueuedNotification(title, description, type, duration));
         transOff = 2;
     }
 

@@ -123,12 +123,12 @@ public class TrackerDisplay : MonoBehaviour {
 		} else {
 			// The expected reply is "uniques?devID|s0/s1/...,devID|...,", so splitting on '?'
 			// gives the count and then the user list.
-			string[] count = w.text.Split('?');
-			uniques = int.Parse(count[0]);
-			string[] users = count[1].Split(',');
-			string[] temp1 = users[0].Split('|');
-			string devID = temp1[0];
-			string indStats = temp1[1];
+			string[] reply = w.text.Split('?');
+			uniques = int.Parse(reply[0]);
+			string[] users = reply[1].Split(',');
+			string[] userParts = users[0].Split('|');
+			string devID = userParts[0];
+			string indStats = userParts[1];
 			string[] sepStats = indStats.Split('/');
 			// The first user's array seeds the totals and is updated in place.
 			allStats = sepStats;
@@ -136,9 +136,9 @@ public class TrackerDisplay : MonoBehaviour {
 
 			// The last element after splitting is skipped; a trailing comma leaves it empty.
 			for(int j = 0; j < users.Length - 1; j++){
-				temp1 = users[j].Split('|');
-				devID = temp1[0];
-				indStats = temp1[1];
+				userParts = users[j].Split('|');
+				devID = userParts[0];
+				indStats = userParts[1];
 				sepStats = indStats.Split('/');
 
 				for(int i = 0; i < allStats.Length; i++){

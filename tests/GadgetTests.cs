@@ -108,11 +108,11 @@ public class GadgetTests
         Assert.False(((GameObject)Resources.Load("Prefabs/Gadgets/CompanionBot")).transform.Find("Drone").animation.isPlaying);
 
         // a coin list that holds only a coin since destroyed is emptied without a fault
-        CompanionBot.temp.Clear();
-        CompanionBot.temp.Add(new GameObject("Gone").AddComponent<CollectCoin>());
-        Object.DestroyImmediate(CompanionBot.temp[0].gameObject);
+        CompanionBot.coins.Clear();
+        CompanionBot.coins.Add(new GameObject("Gone").AddComponent<CollectCoin>());
+        Object.DestroyImmediate(CompanionBot.coins[0].gameObject);
         Inputs.Wait(0.1f);
-        Assert.Empty(CompanionBot.temp);
+        Assert.Empty(CompanionBot.coins);
         Assert.Empty(Play.Errors());
     }
 
