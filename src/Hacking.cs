@@ -341,7 +341,7 @@ public class Hacking : MonoBehaviour
     {
         // Adding 180 to the reversed Atan2 maps -180..180 onto 0..360; a target straight right
         // gives 0.
-        float angle = (float)(180 + (Mathf.Atan2(origin.y - target.y, origin.x - target.x) * 180 / Mathf.PI));
-        return angle % (360);
+        float angle = 180 + (Mathf.Atan2(origin.y - target.y, origin.x - target.x) * 180 / Mathf.PI);
+        return angle % 360;
     }
 }

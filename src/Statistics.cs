@@ -117,8 +117,7 @@ public class Statistics : MonoBehaviour {
 
 	public static void LoadAll(){
 		if(PlayerPrefs.HasKey("Stats")){
-			string val = PlayerPrefs.GetString("Stats");
-			string[] indivStats = val.Split('/');
+			string[] indivStats = PlayerPrefs.GetString("Stats").Split('/');
 
 			// A save with fewer than 37 fields is discarded and all stats stay at their in-memory
 			// values. Extra fields are ignored.

@@ -253,7 +253,7 @@ public class UI : MonoBehaviour
 					Time.timeScale = 0;
 					PauseMenu();
 
-					(Camera.main.GetComponent<BlurEffect>() as BlurEffect).enabled = true;
+					Camera.main.GetComponent<BlurEffect>().enabled = true;
 				}
 				else
 				{
@@ -360,7 +360,7 @@ public class UI : MonoBehaviour
 					}
 
 					
-					(Camera.main.GetComponent<BlurEffect>() as BlurEffect).enabled = false;
+					Camera.main.GetComponent<BlurEffect>().enabled = false;
 					HUD.enabled = true;
 					pauseMenuGT.enabled = false;
 
